@@ -1,0 +1,24 @@
+using UnityEngine;
+
+public class CameraFollow : MonoBehaviour
+{
+    public GameObject targetObject;
+
+    void Start(){
+        
+    }
+
+    void Update(){
+        
+        float styx = targetObject.transform.position.x;
+        Vector3 newPos;
+
+        // Only x tracks the target; y and z stay fixed, so the view scrolls sideways.
+        newPos.x = styx;
+        newPos.y = transform.position.y;
+
+        newPos.z = transform.position.z;
+        transform.position = newPos;
+
+    }
+}

@@ -1,0 +1,34 @@
+namespace Spine {
+	public class ScaleTimeline : TranslateTimeline {
+		public ScaleTimeline (int frameCount)
+			: base(frameCount) {
+		}
+
+		override public void Apply (Skeleton skeleton, float lastTime, float time, ExposedList<Event> firedEvents, float alpha) {
+			float[] frames = this.frames;
+			if (time < frames[0]) return; // Time is before first frame.
+
+			Bone bone = skeleton.bones.Items[boneIndex];
+
+			// Keys are three floats (time, x, y), so the last key's time sits third from the end.
+			if (time >= frames[frames.Length - 3]) { // Time is after last frame.
+				// Key values multiply the setup scale, so setup 2 with key 1.5 gives 3. Alpha 1
+				// sets it exactly and 0.5 moves halfway.
+				bone.scaleX += (bone.data.scaleX * frames[frames.Length - 2] - bone.scaleX) * alpha;
+				bone.scaleY += (bone.data.scaleY * frames[frames.Length - 1] - bone.scaleY) * alpha;
+				return;
+			}
+
+			// Interpolate between the previous frame and the current frame.
+			int frame = Animation.binarySearch(frames, time, 3);
+			float prevX = frames[frame - 2];
+			float prevY = frames[frame - 1];
+			float frameTime = frames[frame];
+			float percent = 1 - (time - frameTime) / (frames[frame - 3] - frameTime);
+			percent = GetCurvePercent(frame / 3 - 1, percent < 0 ? 0 : (percent > 1 ? 1 : percent));
+
+			bone.scaleX += (bone.data.scaleX * (prevX + (frames[frame + 1] - prevX) * percent) - bone.scaleX) * alpha;
+			bone.scaleY += (bone.data.scaleY * (prevY + (frames[frame + 2] - prevY) * percent) - bone.scaleY) * alpha;
+		}
+	}
+}
