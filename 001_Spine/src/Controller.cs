@@ -1642,7 +1642,7 @@ public class Controller : MonoBehaviour {
 
 	private void RequestInterstitial()
 	{
-		string adUnitId  = HeroController2Buttons2.AndroidAdUnitId;
+		string adUnitId  = HeroController2Buttons.AndroidAdUnitId;
 		// Initialize an InterstitialAd
 		interstitial = new InterstitialAd(adUnitId);
 		// Create an empty ad request.

@@ -50,6 +50,10 @@ public class HeroController2Buttons : MonoBehaviour
 
 	public static bool gameover = false;
 
+	public static bool pause = false;
+
+	public static string AndroidAdUnitId = "YOUR_AD_UNIT_ID";
+
 	public bool two_buttons_down = false;
 
 	private Animator animator;
@@ -73,6 +77,7 @@ public class HeroController2Buttons : MonoBehaviour
 		coinsCollected = 0;
 		// Static, so it carries over between scene loads unless reset here.
 		HeroController2Buttons.gameover = false;
+		HeroController2Buttons.pause = false;
 		gameOver.SetActive (false);
 	}
 
@@ -80,7 +85,7 @@ public class HeroController2Buttons : MonoBehaviour
 	{
 		// Read every frame; nothing moves forward until the song manager reports the level
 		// started.
-		started = Prime31.ChooseSongManager.startedLevel;
+		started = Prime31.ChooseSongManager2.startedLevel;
 		Debug.Log (Time.deltaTime);
 		if (started) 
 		{
@@ -214,7 +219,7 @@ public class HeroController2Buttons : MonoBehaviour
 		hits++;
 		gameOverText.text = "GAME OVER\nSCORE:" + coinsCollected.ToString();
 		gameover = true;
-		Prime31.ChooseSongManager.gameover = true;
+		Prime31.ChooseSongManager2.gameover = true;
 		// With timeScale 0, deltaTime is 0 and FixedUpdate stops, so totalTime and the hero
 		// freeze.
 		Time.timeScale = 0f;;

@@ -35,7 +35,7 @@ public class Parralax : MonoBehaviour
         {
             // While the level runs and is not paused or over, layers move; the else branch moves
             // them too whenever not paused, so only pause stops them.
-            if (ChooseSongManager2.startedLevel == true && HeroController2Buttons2.pause == false && HeroController2Buttons2.gameover == false)
+            if (ChooseSongManager2.startedLevel == true && HeroController2Buttons.pause == false && HeroController2Buttons.gameover == false)
             {
                 // Example: a layer at z = -2 gives scale 2, so it moves -0.4 * 0.5 * 0.8 = -0.16
                 // units per frame, tied to frame rate rather than time.
@@ -46,7 +46,7 @@ public class Parralax : MonoBehaviour
 
                 backgrounds[i].position = backgroundTargetPos;   
             }
-            else if(HeroController2Buttons2.pause == false)
+            else if(HeroController2Buttons.pause == false)
             {
                     float parralax = (-0.4f * (1 / parralaxScales[i])) * 0.8f;          
 

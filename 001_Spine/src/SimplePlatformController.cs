@@ -147,7 +147,7 @@ public class SimplePlatformController : MonoBehaviour {
         int coinsCounter;
         // Shows the percentage collected, truncated by integer division: 30 of 120 coins displays
         // 25.
-        coinsCounter = (int)((this.coins * 100) / AudioVisualizer2.coinsNumber);
+        coinsCounter = (int)((this.coins * 100) / Prime31.ChooseSongManager2.totalCoins);
 
         this.text.text = coinsCounter.ToString();
 

@@ -613,7 +613,7 @@ public class ChooseSongManager2 : MonoBehaviour {
 	/// resume. Both audio sources are paused so the analysis and the heard music stay aligned.
 	/// </summary>
 	public void PauseMenuPressed(){
-		HeroController2Buttons2.pause = true;
+		HeroController2Buttons.pause = true;
 		Time.timeScale = 0;
 		Parralax.setTimeScale (0);
 		inGamePauseMenu.SetActive (true);
@@ -650,19 +650,19 @@ public class ChooseSongManager2 : MonoBehaviour {
 	}
 		
 	/// <summary>
-	/// Audio restarts only while HeroController2Buttons2.gameover is false, so resuming after a
+	/// Audio restarts only while HeroController2Buttons.gameover is false, so resuming after a
 	/// loss stays silent.
 	/// </summary>
 	public void ResumeMenuButtonPressed(){
-		HeroController2Buttons2.pause = false;
+		HeroController2Buttons.pause = false;
 		Time.timeScale = 1;
 		Parralax.setTimeScale (1);
 		inGamePauseMenu.SetActive (false);
 
-		if (audioSource1 != null &&  audioSource1.isPlaying== false && HeroController2Buttons2.gameover == false) {
+		if (audioSource1 != null &&  audioSource1.isPlaying== false && HeroController2Buttons.gameover == false) {
 			audioSource1.Play ();
 		}
-		if (audioSource2 != null && audioSource2.isPlaying == false && HeroController2Buttons2.gameover == false) {
+		if (audioSource2 != null && audioSource2.isPlaying == false && HeroController2Buttons.gameover == false) {
 			audioSource2.Play ();
 		}
 		if (!withYourMusic) {

@@ -1,0 +1,2 @@
+using UnityEngine;
+namespace Example { public static class FinalScene { public static void Build() { Kit.Camera(); } } }

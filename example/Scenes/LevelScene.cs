@@ -1,0 +1,2 @@
+using UnityEngine;
+namespace Example { public static class LevelScene { public static void Build(int scene) { Kit.Camera(); } } }

@@ -1,0 +1,2 @@
+using UnityEngine;
+namespace Example { public static class MenuScene { public static void Build() { Kit.Camera(); } } }

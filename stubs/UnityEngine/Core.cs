@@ -1,0 +1,344 @@
+// Stand-in for the Unity engine's object model (Object, GameObject, Component, Behaviour,
+// MonoBehaviour, Transform, RectTransform), written from the project's calls. The frame loop that
+// drives it is Engine.cs.
+using System;
+using System.Collections;
+using System.Collections.Generic;
+using System.Linq;
+using System.Reflection;
+
+namespace UnityEngine
+{
+    public class Object
+    {
+        string objectName = "";
+        internal bool destroyed;
+        public virtual string name { get { return objectName; } set { objectName = value; } }
+
+        public static bool operator ==(Object a, Object b)
+        {
+            bool aNull = ReferenceEquals(a, null) || a.destroyed, bNull = ReferenceEquals(b, null) || b.destroyed;
+            if (aNull || bNull) return aNull && bNull;
+            return ReferenceEquals(a, b);
+        }
+        public static bool operator !=(Object a, Object b) { return !(a == b); }
+        public static implicit operator bool(Object o) { return o != null; }
+        public override bool Equals(object o) { return o is Object other ? this == other : (o == null && destroyed); }
+        public override int GetHashCode() { return base.GetHashCode(); }
+        public override string ToString() { return name + " (" + GetType().Name + ")"; }
+
+        public static Object Instantiate(Object original) { return Engine.Clone(original, null, null); }
+        public static Object Instantiate(Object original, Vector3 position, Quaternion rotation) { return Engine.Clone(original, position, rotation); }
+        public static T Instantiate<T>(T original) where T : Object { return (T)Engine.Clone(original, null, null); }
+        public static T Instantiate<T>(T original, Vector3 position, Quaternion rotation) where T : Object { return (T)Engine.Clone(original, position, rotation); }
+        public static void Destroy(Object obj) { Engine.Destroy(obj, 0f); }
+        public static void Destroy(Object obj, float t) { Engine.Destroy(obj, t); }
+        public static void DontDestroyOnLoad(Object obj) { GameObject go = obj as GameObject ?? (obj as Component)?.gameObject; if (go != null) go.keepOnLoad = true; }
+        public static T FindObjectOfType<T>() where T : Object
+        {
+            foreach (GameObject go in Engine.Objects) if (go.activeInHierarchy) { T c = go.GetComponent<T>(); if (c != null) return c; }
+            return null;
+        }
+    }
+
+    public enum SendMessageOptions { RequireReceiver, DontRequireReceiver }
+
+    public class GameObject : Object
+    {
+        internal readonly List<Component> components = new List<Component>();
+        internal bool selfActive = true, keepOnLoad, isPrefab;
+        public string tag = "Untagged";
+        public int layer;
+
+        public GameObject() : this("New Game Object") { }
+        public GameObject(string name, params Type[] types)
+        {
+            this.name = name;
+            Transform t = types.Contains(typeof(RectTransform)) ? new RectTransform() : new Transform();
+            t.gameObject = this;
+            components.Add(t);
+            Engine.Register(this);
+            foreach (Type type in types) if (type != typeof(RectTransform) && type != typeof(Transform)) AddComponent(type);
+        }
+
+        public Transform transform { get { return (Transform)components[0]; } }
+        public GameObject gameObject { get { return this; } }
+        public bool activeSelf { get { return selfActive; } }
+        public bool activeInHierarchy
+        {
+            get
+            {
+                if (destroyed || isPrefab) return false;
+                for (Transform t = transform; t != null; t = t.parent) if (!t.gameObject.selfActive) return false;
+                return true;
+            }
+        }
+
+        public void SetActive(bool value)
+        {
+            if (selfActive == value) return;
+            var before = Subtree().Select(g => (g, g.activeInHierarchy)).ToList();
+            selfActive = value;
+            foreach (var (g, was) in before) if (was != g.activeInHierarchy) Engine.ActivationChanged(g, !was);
+        }
+
+        internal IEnumerable<GameObject> Subtree()
+        {
+            yield return this;
+            foreach (Transform c in transform.children.ToList()) foreach (GameObject g in c.gameObject.Subtree()) yield return g;
+        }
+
+        public T AddComponent<T>() where T : Component { return (T)AddComponent(typeof(T)); }
+        public Component AddComponent(Type type)
+        {
+            Component c = (Component)Activator.CreateInstance(type, true);
+            c.gameObject = this;
+            components.Add(c);
+            Engine.ComponentAdded(c);
+            return c;
+        }
+
+        public T GetComponent<T>() { return (T)(object)GetComponent(typeof(T)); }
+        public Component GetComponent(Type type) { return components.FirstOrDefault(c => !c.destroyed && type.IsInstanceOfType(c)); }
+        public Component GetComponent(string type) { return components.FirstOrDefault(c => !c.destroyed && c.GetType().Name == type); }
+        public T[] GetComponents<T>() { return components.Where(c => !c.destroyed).OfType<T>().ToArray(); }
+        public T GetComponentInChildren<T>()
+        {
+            foreach (GameObject g in Subtree()) if (g.activeInHierarchy) { T c = g.GetComponent<T>(); if (c != null) return c; }
+            return default(T);
+        }
+        public T[] GetComponentsInChildren<T>() { return Subtree().SelectMany(g => g.GetComponents<T>()).ToArray(); }
+        public bool CompareTag(string t) { return tag == t; }
+
+        public void SendMessage(string methodName) { SendMessage(methodName, null, SendMessageOptions.RequireReceiver); }
+        public void SendMessage(string methodName, object value) { SendMessage(methodName, value, SendMessageOptions.RequireReceiver); }
+        public void SendMessage(string methodName, SendMessageOptions options) { SendMessage(methodName, null, options); }
+        public void SendMessage(string methodName, object value, SendMessageOptions options)
+        {
+            if (!activeInHierarchy) return;
+            bool received = false;
+            foreach (Component c in components.ToList())
+            {
+                if (!(c is MonoBehaviour) || c.destroyed) continue;
+                MethodInfo m = Engine.FindMethod(c.GetType(), methodName);
+                if (m == null) continue;
+                received = true;
+                object[] args = m.GetParameters().Length == 0 ? null : new[] { value };
+                object result = Engine.Call(c, m, args);
+                if (result is IEnumerator routine) ((MonoBehaviour)c).StartCoroutine(routine);
+            }
+            if (!received && options == SendMessageOptions.RequireReceiver)
+                Debug.LogError("SendMessage " + methodName + " has no receiver!");
+        }
+
+        public static GameObject Find(string name)
+        {
+            return Engine.Objects.FirstOrDefault(g => g.activeInHierarchy && g.name == name);
+        }
+        public static GameObject FindWithTag(string tag) { return FindGameObjectWithTag(tag); }
+        public static GameObject FindGameObjectWithTag(string tag)
+        {
+            return Engine.Objects.FirstOrDefault(g => g.activeInHierarchy && g.tag == tag);
+        }
+        public static GameObject[] FindGameObjectsWithTag(string tag)
+        {
+            return Engine.Objects.Where(g => g.activeInHierarchy && g.tag == tag).ToArray();
+        }
+    }
+
+    public class Component : Object
+    {
+        public GameObject gameObject { get; internal set; }
+        public Transform transform { get { return gameObject.transform; } }
+        public override string name { get { return gameObject.name; } set { gameObject.name = value; } }
+        public string tag { get { return gameObject.tag; } set { gameObject.tag = value; } }
+
+        public T GetComponent<T>() { return gameObject.GetComponent<T>(); }
+        public Component GetComponent(Type type) { return gameObject.GetComponent(type); }
+        public T[] GetComponents<T>() { return gameObject.GetComponents<T>(); }
+        public T GetComponentInChildren<T>() { return gameObject.GetComponentInChildren<T>(); }
+        public T[] GetComponentsInChildren<T>() { return gameObject.GetComponentsInChildren<T>(); }
+        public bool CompareTag(string t) { return gameObject.tag == t; }
+        public void SendMessage(string methodName) { gameObject.SendMessage(methodName); }
+        public void SendMessage(string methodName, object value) { gameObject.SendMessage(methodName, value); }
+        public void SendMessage(string methodName, object value, SendMessageOptions options) { gameObject.SendMessage(methodName, value, options); }
+
+        /// <summary>Copies this component for Instantiate; fields are remapped by the engine afterwards.</summary>
+        internal virtual Component CloneComponent() { return (Component)MemberwiseClone(); }
+    }
+
+    public class Behaviour : Component
+    {
+        bool isEnabled = true;
+        internal bool awoken, started, onEnableCalled;
+        public bool enabled
+        {
+            get { return isEnabled; }
+            set
+            {
+                if (isEnabled == value) return;
+                isEnabled = value;
+                if (gameObject != null && gameObject.activeInHierarchy && !Engine.Building) Engine.EnabledChanged(this, value);
+            }
+        }
+        public bool isActiveAndEnabled { get { return isEnabled && gameObject.activeInHierarchy; } }
+        internal override Component CloneComponent()
+        {
+            Behaviour b = (Behaviour)base.CloneComponent();
+            b.awoken = b.started = b.onEnableCalled = false;
+            return b;
+        }
+        internal virtual void OnEngineEnable() { }
+    }
+
+    public class YieldInstruction { }
+
+    public class WaitForSeconds : YieldInstruction
+    {
+        internal readonly float seconds;
+        public WaitForSeconds(float seconds) { this.seconds = seconds; }
+    }
+
+    public class Coroutine : YieldInstruction
+    {
+        internal readonly Stack<IEnumerator> stack = new Stack<IEnumerator>();
+        internal MonoBehaviour owner;
+        internal bool done;
+        internal object waitingOn;
+        internal float resumeTime;
+        internal int resumeFrame;
+    }
+
+    public class AsyncOperation : YieldInstruction
+    {
+        public bool isDone { get; internal set; }
+        public float progress { get { return isDone ? 1f : 0f; } }
+    }
+
+    public class MonoBehaviour : Behaviour
+    {
+        internal List<Coroutine> coroutines = new List<Coroutine>();
+
+        public Coroutine StartCoroutine(IEnumerator routine)
+        {
+            Coroutine co = new Coroutine { owner = this };
+            co.stack.Push(routine);
+            coroutines.Add(co);
+            Engine.Step(co);
+            return co;
+        }
+        public Coroutine StartCoroutine(string methodName)
+        {
+            return StartCoroutine((IEnumerator)Engine.Call(this, Engine.FindMethod(GetType(), methodName), null));
+        }
+        public void StopCoroutine(Coroutine co) { if (co != null) { co.done = true; coroutines.Remove(co); } }
+        public void StopCoroutine(IEnumerator routine)
+        {
+            foreach (Coroutine co in coroutines.Where(c => c.stack.Contains(routine)).ToList()) StopCoroutine(co);
+        }
+        public void StopAllCoroutines() { foreach (Coroutine co in coroutines.ToList()) StopCoroutine(co); }
+
+        public void Invoke(string methodName, float time) { Engine.AddInvoke(this, methodName, time, -1f); }
+        public void InvokeRepeating(string methodName, float time, float repeatRate) { Engine.AddInvoke(this, methodName, time, repeatRate); }
+        public void CancelInvoke() { Engine.CancelInvoke(this, null); }
+        public void CancelInvoke(string methodName) { Engine.CancelInvoke(this, methodName); }
+        public bool IsInvoking(string methodName) { return Engine.IsInvoking(this, methodName); }
+
+        public static void print(object message) { Debug.Log(message); }
+
+        internal override Component CloneComponent()
+        {
+            MonoBehaviour m = (MonoBehaviour)base.CloneComponent();
+            m.coroutines = new List<Coroutine>();
+            return m;
+        }
+    }
+
+    public class Transform : Component, IEnumerable
+    {
+        internal Transform parentTransform;
+        internal readonly List<Transform> children = new List<Transform>();
+        public Vector3 localPosition;
+        public Quaternion localRotation = Quaternion.identity;
+        public Vector3 localScale = Vector3.one;
+
+        public Transform parent { get { return parentTransform; } set { SetParent(value); } }
+        public void SetParent(Transform p) { SetParent(p, true); }
+        public void SetParent(Transform p, bool worldPositionStays)
+        {
+            Vector3 world = position;
+            parentTransform?.children.Remove(this);
+            parentTransform = p;
+            p?.children.Add(this);
+            if (worldPositionStays) position = world;
+        }
+
+        public Vector3 position
+        {
+            get { return parentTransform == null ? localPosition : parentTransform.position + localPosition; }
+            set { localPosition = parentTransform == null ? value : value - parentTransform.position; }
+        }
+        public Quaternion rotation
+        {
+            get { return parentTransform == null ? localRotation : parentTransform.rotation * localRotation; }
+            set { localRotation = parentTransform == null ? value : Quaternion.Inverse(parentTransform.rotation) * value; }
+        }
+        public Vector3 eulerAngles { get { return rotation.eulerAngles; } set { rotation = Quaternion.Euler(value); } }
+        public Vector3 localEulerAngles { get { return localRotation.eulerAngles; } set { localRotation = Quaternion.Euler(value); } }
+        public Vector3 lossyScale { get { return parentTransform == null ? localScale : Vector3.Scale(parentTransform.lossyScale, localScale); } }
+        public Vector3 right { get { return rotation * Vector3.right; } }
+        public Vector3 up { get { return rotation * Vector3.up; } }
+        public Vector3 forward { get { return rotation * Vector3.forward; } }
+
+        public int childCount { get { return children.Count; } }
+        public Transform GetChild(int i) { return children[i]; }
+        public Transform Find(string path)
+        {
+            Transform t = this;
+            foreach (string part in path.Split('/'))
+            {
+                t = t.children.FirstOrDefault(c => !c.gameObject.destroyed && c.gameObject.name == part);
+                if (t == null) return null;
+            }
+            return t;
+        }
+        public Transform FindChild(string path) { return Find(path); }
+        public IEnumerator GetEnumerator() { return children.ToList().GetEnumerator(); }
+
+        public void Translate(Vector3 v) { position += rotation * v; }
+        public void Translate(float x, float y, float z) { Translate(new Vector3(x, y, z)); }
+        public void Translate(Vector3 v, Space space) { if (space == Space.World) position += v; else Translate(v); }
+        public void Rotate(Vector3 euler) { localRotation = localRotation * Quaternion.Euler(euler); }
+        public void Rotate(float x, float y, float z) { Rotate(new Vector3(x, y, z)); }
+        public Vector3 TransformDirection(Vector3 v) { return rotation * v; }
+        public Vector3 TransformPoint(Vector3 v) { return position + rotation * Vector3.Scale(lossyScale, v); }
+        public void LookAt(Transform target) { }
+    }
+
+    public enum Space { World, Self }
+
+    public class RectTransform : Transform
+    {
+        public Vector2 sizeDelta = new Vector2(100, 100);
+        public Vector2 anchoredPosition
+        {
+            get { return new Vector2(localPosition.x, localPosition.y); }
+            set { localPosition = new Vector3(value.x, value.y, localPosition.z); }
+        }
+    }
+
+    [AttributeUsage(AttributeTargets.Field)] public class HideInInspector : Attribute { }
+    [AttributeUsage(AttributeTargets.Field)] public class SerializeField : Attribute { }
+    [AttributeUsage(AttributeTargets.Field)] public class RangeAttribute : Attribute { public RangeAttribute(float min, float max) { } }
+    [AttributeUsage(AttributeTargets.Field)] public class TooltipAttribute : Attribute { public TooltipAttribute(string t) { } }
+    [AttributeUsage(AttributeTargets.Class)] public class RequireComponent : Attribute { public RequireComponent(Type t) { } }
+    public enum RuntimeInitializeLoadType { AfterSceneLoad, BeforeSceneLoad }
+    [AttributeUsage(AttributeTargets.Method)]
+    public class RuntimeInitializeOnLoadMethodAttribute : Attribute
+    {
+        public RuntimeInitializeOnLoadMethodAttribute() { }
+        public RuntimeInitializeOnLoadMethodAttribute(RuntimeInitializeLoadType loadType) { }
+    }
+
+    public class UnityException : Exception { public UnityException() { } public UnityException(string m) : base(m) { } }
+}
