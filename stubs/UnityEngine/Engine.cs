@@ -52,7 +52,11 @@ namespace UnityEngine
             if (!builders.ContainsKey(buildIndex)) throw new ArgumentException("Scene " + buildIndex + " is not registered");
             SceneUnloading?.Invoke();
             foreach (GameObject g in objects.ToList())
-                if (!g.keepOnLoad && !g.destroyed) { g.destroyed = true; foreach (Component c in g.components) c.destroyed = true; }
+                if (!g.keepOnLoad && !g.destroyed)
+                {
+                    if (g.activeInHierarchy) ActivationChanged(g, false);
+                    g.destroyed = true; foreach (Component c in g.components) c.destroyed = true;
+                }
             objects.RemoveAll(g => g.destroyed);
             invokes.Clear();
             destroys.Clear();
