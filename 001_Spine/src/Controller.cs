@@ -296,7 +296,7 @@ public class Controller : MonoBehaviour {
 			// actions can repeat on each frame it is down.
 			if (Input.GetKey(KeyCode.Escape) && Panel.activeInHierarchy)
 			{//if you were in World selection menu you will go back to Character selection menu
-				MainBtnPressed();
+				BackButtonPressed();
 			}
 			else if(Input.GetKey(KeyCode.Escape) && CharSelectMenu.activeInHierarchy){ //if you were in Character selection panel you will go back to menu
 				MainBtnPressed();
