@@ -29,6 +29,7 @@ namespace Example
         /// <summary>Loads a scene by build index, or puts a script that no scene holds on an object.</summary>
         public static void Start(string sceneOrScript)
         {
+            Engine.QuitRequested = false;
             Scenes.RegisterAll();
             if (int.TryParse(sceneOrScript, out int index)) Engine.LoadScene(index);
             else Scripts.Load(sceneOrScript);

@@ -22,7 +22,7 @@ namespace UnityEngine
         static float fixedAccumulator;
 
         public static bool Building { get; private set; }
-        public static bool QuitRequested { get; internal set; }
+        public static bool QuitRequested { get; set; }
         /// <summary>Called after each physics step (set by the physics stand-in).</summary>
         public static event Action AfterFixedStep;
         /// <summary>Called once a frame after LateUpdate (visibility callbacks).</summary>
