@@ -60,9 +60,9 @@ public class SrollRectController : MonoBehaviour {
 
     void BttnMovement(int position)
     {
-        // With t = 1, Lerp returns its second argument, so newX equals centerOfPanel's x.
-        float newX = Mathf.Lerp(position, centerOfPanel.anchoredPosition.x, 1f);
-        Vector2 newPosition = new Vector2(newX, centerOfPanel.anchoredPosition.x);
+        // Eases toward the button's position as the other carousels do, keeping the panel's y.
+        float newX = Mathf.Lerp(ScrollPanel.anchoredPosition.x, position, Time.deltaTime * 20f);
+        Vector2 newPosition = new Vector2(newX, ScrollPanel.anchoredPosition.y);
 
 
         ScrollPanel.anchoredPosition = newPosition;
