@@ -1,6 +1,7 @@
 // Stand-in for Unity's physics and renderers: 2D and 3D trigger boxes (OnTriggerEnter2D /
 // OnTriggerEnter when two start to overlap), Physics.Raycast against 3D boxes, Rigidbody2D with
-// velocity, gravity and AddForce, and OnBecameVisible / OnBecameInvisible against the main camera.
+// velocity, gravity and AddForce (a body with a solid box comes to rest on a solid box below it),
+// and OnBecameVisible / OnBecameInvisible against the main camera.
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -138,9 +139,26 @@ namespace UnityEngine
         static void Step()
         {
             foreach (Rigidbody2D rb in Engine.Objects.Where(g => g.activeInHierarchy).SelectMany(g => g.GetComponents<Rigidbody2D>()).ToList())
+            {
                 rb.Step(Time.fixedDeltaTime);
+                Land(rb);
+            }
             Contacts(Active<Collider2D>().Cast<Behaviour>().ToList(), false, "OnTriggerEnter2D");
             Contacts(Active<Collider>().Cast<Behaviour>().ToList(), true, "OnTriggerEnter");
+        }
+
+        /// <summary>A body with a solid (non-trigger) box falling onto another solid box comes to rest on it.</summary>
+        static void Land(Rigidbody2D rb)
+        {
+            Collider2D own = rb.GetComponents<Collider2D>().FirstOrDefault(c => !c.isTrigger && c.enabled);
+            if (own == null || rb.velocity.y > 0) return;
+            foreach (Collider2D c in Active<Collider2D>())
+            {
+                Bounds a = own.bounds, b = c.bounds;
+                if (c.isTrigger || c.gameObject == rb.gameObject || !a.Overlaps(b, false) || a.center.y < b.center.y) continue;
+                rb.transform.position += new Vector3(0, b.max.y - a.min.y, 0);
+                rb.velocity = new Vector2(rb.velocity.x, 0);
+            }
         }
 
         static void Contacts(List<Behaviour> colliders, bool is3D, string message)
