@@ -193,5 +193,20 @@ namespace Tests
             timeline.Apply(skeleton, 0, 5, null, 0.5f);
             Assert.Equal((2.75f, 2.5f), (bone.scaleX, bone.scaleY));
         }
+
+        [Fact]
+        public void FinalSceneShowsTheChosenBackdropAndCharacterAndGoesBackToTheMenu()
+        {
+            Game.Start("29", ("USER_CHOICE", 2));
+            Game.Run(0.1f);
+            for (int i = 0; i < 6; i++)
+            {
+                Assert.Equal(i == 2, Game.Find("Backdrop" + i) != null);
+                Assert.Equal(i == 2, Game.Find("Character" + i) != null);
+            }
+            Assert.Equal("", Game.Do("click BackButton"));
+            Game.Run(0.1f);
+            Assert.Equal(0, Application.loadedLevel);
+        }
     }
 }
