@@ -29,6 +29,7 @@ namespace Example
             if (!builders.ContainsKey(className))
             {
                 Console.WriteLine("no scene or script " + className + "; scripts: " + string.Join(", ", builders.Keys));
+                Engine.QuitRequested = true;
                 return;
             }
             int index = 100 + builders.Keys.ToList().IndexOf(className);
