@@ -26,7 +26,8 @@ namespace UnityEngine
         bool eventSent;
         public float speed = 1f;
 
-        /// <summary>The host's part: a clip entered when the bool turns true.</summary>
+        /// <summary>The host's part: a clip entered when the bool turns true (with no bool: the default
+        /// state, entered when the object is enabled).</summary>
         public Animator AddClip(string whenBoolTrue, string stateName, float length, string eventMessage)
         {
             clips.Add(new Clip { when = whenBoolTrue, state = stateName, length = length, message = eventMessage });
@@ -80,6 +81,7 @@ namespace UnityEngine
             raised = new List<string>();
             current = null;
             state = "";
+            foreach (Clip c in clips) if (c.when == null) Enter(c);
         }
 
         internal override Component CloneComponent()

@@ -16,8 +16,6 @@ namespace UnityEngine
     {
         internal float[] data = new float[0];
         public int frequency { get; private set; } = 44100;
-        public int samples { get { return data.Length; } }
-        public int channels { get { return 1; } }
         public float length { get { return (float)data.Length / frequency; } }
 
         /// <summary>A mono clip of the given samples (the host's and the loader's part).</summary>
@@ -68,7 +66,6 @@ namespace UnityEngine
         public readonly List<(AudioClip clip, float volume)> OneShots = new List<(AudioClip, float)>();
 
         public bool isPlaying { get { return playing && !paused && scheduledAt < 0; } }
-        public float time { get { return position; } set { position = value; } }
 
         public void Play()
         {
@@ -88,7 +85,6 @@ namespace UnityEngine
             scheduledAt = dspTime;
         }
         public void Pause() { if (playing) paused = true; }
-        public void UnPause() { paused = false; }
         public void Stop() { playing = false; paused = false; scheduledAt = -1; position = 0; }
         public void PlayOneShot(AudioClip c) { PlayOneShot(c, 1f); }
         public void PlayOneShot(AudioClip c, float volumeScale) { OneShots.Add((c, volumeScale)); }
@@ -109,7 +105,9 @@ namespace UnityEngine
             }
         }
 
-        /// <summary>Magnitudes of a windowed FFT of 2 * samples.Length clip samples at the play position.</summary>
+        /// <summary>Magnitudes of a windowed FFT of 2 * samples.Length clip samples at the play position,
+        /// scaled so that a full-scale sine reads about 1 unwindowed (Unity's 0..1 linear scale); zeros
+        /// while not playing. FftSharp's Blackman window is the Blackman-Harris one.</summary>
         public void GetSpectrumData(float[] samples, int channel, FFTWindow window)
         {
             Array.Clear(samples, 0, samples.Length);
