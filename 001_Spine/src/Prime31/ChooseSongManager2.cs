@@ -571,10 +571,9 @@ public class ChooseSongManager2 : MonoBehaviour {
 
 			FirstLevelText.text = currentText;
 			StartCoroutine (Type ());
-			// Random.Range with int arguments returns an int from 0 to 2, and the float holds that
-			// value. So 0 picks clip 1 at volume 0.2, 1 picks clip 3 at 0.2, and 2 never reaches
-			// the index > 2 branch.
-			float index = Random.Range (0, 3);
+			// A float from 0 to 3: below 1 picks clip 1 at volume 0.2, above 2 picks clip 2 at
+			// full volume, and the rest picks clip 3 at 0.2.
+			float index = Random.Range (0f, 3f);
 			if (index < 1) {
 				audioSource2.PlayOneShot (typewriterClip, 0.2f);
 			} else if (index > 2) {
@@ -584,7 +583,7 @@ public class ChooseSongManager2 : MonoBehaviour {
 			} 
 		} else {
             Debug.Log("TYPE THE REST");
-			FirstLevelText.text = currentText + TextToType.Substring (0, text_lenght - 1);
+			FirstLevelText.text = currentText + TextToType.Substring (0, text_lenght);
             audioSource2.PlayOneShot(bell);
             Skip.gameObject.SetActive(false);
 			StartCoroutine (StartFirstLevel ());
@@ -2624,21 +2623,19 @@ public class ChooseSongManager2 : MonoBehaviour {
 													break;
 												}
 											}
-											// This jungle branch places objects from the desert
-											// pools.
-											for (int i = 0; i < L3_Desert_Objects.Count; i++) {
-												if (!L3_Desert_Objects [i].activeInHierarchy) {
-													L3_Desert_Objects [i].transform.position = new Vector3 (currentx, -15, 0);
-													L3_Desert_Objects [i].transform.rotation = Quaternion.identity;
-													L3_Desert_Objects [i].SetActive (true);
+											for (int i = 0; i < L3_Jungle_Objects.Count; i++) {
+												if (!L3_Jungle_Objects [i].activeInHierarchy) {
+													L3_Jungle_Objects [i].transform.position = new Vector3 (currentx, -17.1f, 0);
+													L3_Jungle_Objects [i].transform.rotation = Quaternion.identity;
+													L3_Jungle_Objects [i].SetActive (true);
 													break;
 												}
 											}
-											for (int i = 0; i < L2_Desert_Objects.Count; i++) {
-												if (!L2_Desert_Objects [i].activeInHierarchy) {
-													L2_Desert_Objects [i].transform.position = new Vector3 (currentx, 11.21f, 0);
-													L2_Desert_Objects [i].transform.rotation = Quaternion.Euler (180, 0, 0);
-													L2_Desert_Objects [i].SetActive (true);
+											for (int i = 0; i < L5_Jungle_Objects.Count; i++) {
+												if (!L5_Jungle_Objects [i].activeInHierarchy) {
+													L5_Jungle_Objects [i].transform.position = new Vector3 (currentx, 14.54f, 0);
+													L5_Jungle_Objects [i].transform.rotation = Quaternion.Euler (180, 0, 0);
+													L5_Jungle_Objects [i].SetActive (true);
 													break;
 												}
 											}
@@ -2654,20 +2651,20 @@ public class ChooseSongManager2 : MonoBehaviour {
 											}
 
 
-											for (int i = 0; i < L1_Desert_Objects.Count; i++) {
-												if (!L1_Desert_Objects [i].activeInHierarchy) {
-													L1_Desert_Objects [i].transform.position = new Vector3 (currentx, -11.1f, 0);
+											for (int i = 0; i < L1_Jungle_Objects.Count; i++) {
+												if (!L1_Jungle_Objects [i].activeInHierarchy) {
+													L1_Jungle_Objects [i].transform.position = new Vector3 (currentx, -12.2f, 0);
 													; 
-													L1_Desert_Objects [i].transform.rotation = Quaternion.identity;
-													L1_Desert_Objects [i].SetActive (true);
+													L1_Jungle_Objects [i].transform.rotation = Quaternion.identity;
+													L1_Jungle_Objects [i].SetActive (true);
 													break;
 												}
 											}
-											for (int i = 0; i < L4_Desert_Objects.Count; i++) {
-												if (!L4_Desert_Objects [i].activeInHierarchy) {
-													L4_Desert_Objects [i].transform.position = new Vector3 (currentx, 15.5f, 0);
-													L4_Desert_Objects [i].transform.rotation = Quaternion.Euler (180, 0, 0); 
-													L4_Desert_Objects [i].SetActive (true);
+											for (int i = 0; i < L4_Jungle_Objects.Count; i++) {
+												if (!L4_Jungle_Objects [i].activeInHierarchy) {
+													L4_Jungle_Objects [i].transform.position = new Vector3 (currentx, 17.32f, 0);
+													L4_Jungle_Objects [i].transform.rotation = Quaternion.Euler (180, 0, 0); 
+													L4_Jungle_Objects [i].SetActive (true);
 													break;
 												}
 											}
@@ -2687,11 +2684,11 @@ public class ChooseSongManager2 : MonoBehaviour {
 												}
 											}
 
-											for (int i = 0; i < L6_Desert_Objects.Count; i++) {
-												if (!L6_Desert_Objects [i].activeInHierarchy) {
-													L6_Desert_Objects [i].transform.position = new Vector3 (currentx, -6.7f, 0);
-													L6_Desert_Objects [i].transform.rotation = Quaternion.identity;
-													L6_Desert_Objects [i].SetActive (true);
+											for (int i = 0; i < L6_Jungle_Objects.Count; i++) {
+												if (!L6_Jungle_Objects [i].activeInHierarchy) {
+													L6_Jungle_Objects [i].transform.position = new Vector3 (currentx, -7, 0);
+													L6_Jungle_Objects [i].transform.rotation = Quaternion.identity;
+													L6_Jungle_Objects [i].SetActive (true);
 													break;
 												}
 											}
