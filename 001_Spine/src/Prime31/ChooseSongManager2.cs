@@ -743,6 +743,18 @@ public class ChooseSongManager2 : MonoBehaviour {
 			PlayerPrefs.SetString ("CHOSEN_SONG", audioName);
 		}
 
+		// The heard song has played to its end, not paused and without a game over: the level is won.
+		if (startedLevel && gameover == false && success == false && HeroController2Buttons.pause == false && audioSource2.isPlaying == false) {
+			success = true;
+			WinMenu.SetActive (true);
+			NextLevelButton.gameObject.SetActive (true);
+			RestartLevelButton.gameObject.SetActive (true);
+			FacebookButton.gameObject.SetActive (true);
+			if (Application.loadedLevel <= 24 && PlayerPrefs.GetInt ("MAX_LEVEL") < Application.loadedLevel) {
+				PlayerPrefs.SetInt ("MAX_LEVEL", Application.loadedLevel);
+			}
+		}
+
 		// these are the game play conditions, the music has started, the game is not over.
 		if(startedReadingSong == true){
 			if (gameover == false && success == false) {
