@@ -107,6 +107,8 @@ namespace Example
             if (b != null) sb.Append(b.interactable && b.enabled ? " [button]" : " [button, not clickable]");
             Image img = g.GetComponent<Image>();
             if (img != null && img.color.a < 1f) sb.AppendFormat(CultureInfo.InvariantCulture, " alpha {0:F2}", img.color.a);
+            SkeletonAnimation sk = g.GetComponent<SkeletonAnimation>();
+            if (sk != null) sb.AppendFormat(CultureInfo.InvariantCulture, " [spine {0}, alpha {1:F2}]", sk.AnimationName, sk.skeleton.a);
             Text t = g.GetComponent<Text>();
             if (t != null && t.enabled && t.text.Length > 0) sb.Append(" \"" + t.text.Replace("\n", "\\n") + "\"");
             Slider s = g.GetComponent<Slider>();
