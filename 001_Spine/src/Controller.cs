@@ -1526,10 +1526,9 @@ public class Controller : MonoBehaviour {
 				if (users.Length > 0) {
 					
 
-					// Each returned user takes one row, so RankButton, ScoreButton and NameButton
-					// need at least as many entries as there are users. The shown rank is 1-based,
-					// so index 0 shows "#1".
-					for (int j = 0; j < users.Length; j++) {
+					// The first ten users take rows 0 to 9. The shown rank is 1-based, so index 0
+					// shows "#1".
+					for (int j = 0; j < users.Length && j < 10; j++) {
 						Debug.Log (" USERS LENGHT IS : " + users.Length);
 
 						//Activate Rank

@@ -1,7 +1,8 @@
 // Stand-in for Unity's Social API and the Google Play Games platform (a sign-in service, not
 // rebuilt): sign-in succeeds unless Offline is set; a leaderboard's scores are read from the file
 // that LeaderboardFile names (lines "userID<TAB>userName<TAB>score") plus every score reported in
-// this run. Each call is printed.
+// this run. Like the real service, each call answers later: on a frame after the one it was made
+// in (through the engine's frame loop). Each answer is printed.
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -61,8 +62,24 @@ namespace GooglePlayGames
         static PlayGamesPlatform instance = new PlayGamesPlatform();
         public static PlayGamesPlatform Instance { get { return instance; } }
         public static void Activate() { Debug.Log("PlayGames: activated"); }
-        /// <summary>Forgets the sign-in and the scores reported (a new run of the game).</summary>
-        public static void Reset() { instance = new PlayGamesPlatform(); }
+        /// <summary>Forgets the sign-in, the scores reported and the answers not yet given (a new run of the game).</summary>
+        public static void Reset() { instance = new PlayGamesPlatform(); answers.Clear(); }
+
+        static readonly List<(int frame, Action answer)> answers = new List<(int, Action)>();
+        static PlayGamesPlatform() { Engine.AfterFrame += dt => Answer(); }
+
+        /// <summary>Gives the answer at the end of a later frame than this one.</summary>
+        static void Later(Action answer) { answers.Add((Time.frameCount, answer)); }
+
+        static void Answer()
+        {
+            foreach (var a in answers.Where(a => a.frame < Time.frameCount).ToList())
+            {
+                answers.Remove(a);
+                try { a.answer(); }
+                catch (Exception e) { Debug.LogException(e); }
+            }
+        }
 
         internal readonly LocalPlayer LocalUser;
         readonly Dictionary<string, long> reported = new Dictionary<string, long>();
@@ -72,10 +89,13 @@ namespace GooglePlayGames
 
         internal void ReportScore(long score, string board, Action<bool> callback)
         {
-            bool ok = LocalUser.authenticated && !Offline;
-            Debug.Log("PlayGames: report score " + score + " to " + board + (ok ? "" : " failed"));
-            if (ok && (!reported.TryGetValue(LocalUserId, out long old) || score > old)) reported[LocalUserId] = score;
-            callback?.Invoke(ok);
+            Later(() =>
+            {
+                bool ok = LocalUser.authenticated && !Offline;
+                Debug.Log("PlayGames: report score " + score + " to " + board + (ok ? "" : " failed"));
+                if (ok && (!reported.TryGetValue(LocalUserId, out long old) || score > old)) reported[LocalUserId] = score;
+                callback?.Invoke(ok);
+            });
         }
 
         List<(string id, string name, long score)> Entries()
@@ -94,9 +114,12 @@ namespace GooglePlayGames
 
         internal void LoadUsers(string[] ids, Action<IUserProfile[]> callback)
         {
-            var names = Entries().ToDictionary(e => e.id, e => e.name);
-            Debug.Log("PlayGames: load " + ids.Length + " users");
-            callback(ids.Select(id => (IUserProfile)new Profile(id, names.TryGetValue(id, out string n) ? n : id)).ToArray());
+            Later(() =>
+            {
+                var names = Entries().ToDictionary(e => e.id, e => e.name);
+                Debug.Log("PlayGames: load " + ids.Length + " users");
+                callback(ids.Select(id => (IUserProfile)new Profile(id, names.TryGetValue(id, out string n) ? n : id)).ToArray());
+            });
         }
 
         class Profile : IUserProfile
@@ -113,9 +136,12 @@ namespace GooglePlayGames
             public string userName { get { return authenticated ? LocalUserName : ""; } }
             public void Authenticate(Action<bool> callback)
             {
-                authenticated = !Offline;
-                Debug.Log("PlayGames: sign-in " + (authenticated ? "succeeded" : "failed (offline)"));
-                callback(authenticated);
+                Later(() =>
+                {
+                    authenticated = !Offline;
+                    Debug.Log("PlayGames: sign-in " + (authenticated ? "succeeded" : "failed (offline)"));
+                    callback(authenticated);
+                });
             }
         }
 
@@ -134,10 +160,13 @@ namespace GooglePlayGames
             public IScore[] scores { get; private set; } = new IScore[0];
             public void LoadScores(Action<bool> callback)
             {
-                bool ok = Instance.LocalUser.authenticated && !Offline;
-                if (ok) scores = Instance.Entries().Select((e, i) => (IScore)new Score { value = e.score, userID = e.id, rank = i + 1 }).ToArray();
-                Debug.Log("PlayGames: load scores of " + id + (ok ? ": " + scores.Length : " failed"));
-                callback(ok);
+                Later(() =>
+                {
+                    bool ok = Instance.LocalUser.authenticated && !Offline;
+                    if (ok) scores = Instance.Entries().Select((e, i) => (IScore)new Score { value = e.score, userID = e.id, rank = i + 1 }).ToArray();
+                    Debug.Log("PlayGames: load scores of " + id + (ok ? ": " + scores.Length : " failed"));
+                    callback(ok);
+                });
             }
         }
     }
