@@ -43,7 +43,7 @@ namespace Facebook.Unity
         {
             IsLoggedIn = true;
             Debug.Log("Facebook: logged in (" + string.Join(", ", permissions) + ")");
-            callback?.Invoke(new Result { RawResult = "{\"access_token\":\"stand-in\"}" });
+            callback?.Invoke(new Result { RawResult = "{\"permissions\":\"" + string.Join(",", permissions) + "\"}" });
         }
 
         public static void LogInWithPublishPermissions(IEnumerable<string> permissions, FacebookDelegate<ILoginResult> callback)
