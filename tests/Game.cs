@@ -11,7 +11,7 @@ namespace Tests
 {
     public static class Game
     {
-        /// <summary>Starts scene or script with empty prefs (or the given ones) and no output.</summary>
+        /// <summary>Starts scene or script with empty prefs (or the given ones), signed out of the services, and no output.</summary>
         public static void Start(string sceneOrScript, params (string key, int value)[] prefs)
         {
             Debug.Output = null;
@@ -20,6 +20,8 @@ namespace Tests
             foreach (var (key, value) in prefs) PlayerPrefs.SetInt(key, value);
             Time.timeScale = 1f;
             Input.Reset();
+            GooglePlayGames.PlayGamesPlatform.Reset();
+            Facebook.Unity.FB.Reset();
             Host.Start(sceneOrScript);
         }
 
