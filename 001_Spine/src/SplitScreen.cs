@@ -68,7 +68,7 @@ public class SplitScreen : MonoBehaviour
     
         }
 
-        else
+        else if (Input.touchCount == 0)
         {
             touchedOnce = false;
             movedOncse = false;
