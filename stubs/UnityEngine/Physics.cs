@@ -14,7 +14,6 @@ namespace UnityEngine
         public Bounds(Vector3 center, Vector3 size) { this.center = center; this.size = size; }
         public Vector3 min { get { return center - size / 2f; } }
         public Vector3 max { get { return center + size / 2f; } }
-        public Vector3 extents { get { return size / 2f; } }
         internal bool Overlaps(Bounds o, bool useZ)
         {
             return min.x <= o.max.x && max.x >= o.min.x && min.y <= o.max.y && max.y >= o.min.y
@@ -25,19 +24,17 @@ namespace UnityEngine
     public class Collider2D : Behaviour
     {
         public bool isTrigger = true;
-        public Vector2 offset;
         public Vector2 size = Vector2.one;
         public Bounds bounds
         {
             get
             {
                 Vector3 s = transform.lossyScale;
-                return new Bounds(transform.position + (Vector3)offset, new Vector3(Math.Abs(size.x * s.x), Math.Abs(size.y * s.y), 0));
+                return new Bounds(transform.position, new Vector3(Math.Abs(size.x * s.x), Math.Abs(size.y * s.y), 0));
             }
         }
     }
     public class BoxCollider2D : Collider2D { }
-    public class CircleCollider2D : Collider2D { public float radius { get { return size.x / 2; } set { size = new Vector2(value * 2, value * 2); } } }
 
     public class Collider : Behaviour
     {
@@ -56,21 +53,17 @@ namespace UnityEngine
     public class BoxCollider : Collider { }
     public class CapsuleCollider : Collider { }
 
-    public enum ForceMode2D { Force, Impulse }
-
     public class Rigidbody2D : Component
     {
         public Vector2 velocity;
         public float gravityScale = 1f;
-        public float mass = 1f;
         public bool isKinematic;
         Vector2 force;
         public void AddForce(Vector2 f) { force += f; }
-        public void AddForce(Vector2 f, ForceMode2D mode) { if (mode == ForceMode2D.Impulse) velocity += f / mass; else force += f; }
         internal void Step(float dt)
         {
             if (isKinematic) { force = Vector2.zero; return; }
-            velocity += Physics2D.gravity * gravityScale * dt + force / mass * dt;
+            velocity += Physics2D.gravity * gravityScale * dt + force * dt;
             force = Vector2.zero;
             transform.position += (Vector3)(velocity * dt);
         }
@@ -79,7 +72,6 @@ namespace UnityEngine
     public struct RaycastHit
     {
         public Collider collider;
-        public Vector3 point;
         public float distance;
         public Transform transform { get { return collider == null ? null : collider.transform; } }
     }
@@ -125,11 +117,10 @@ namespace UnityEngine
                     tmax = Math.Min(tmax, Math.Max(t1, t2));
                     if (tmin > tmax) miss = true;
                 }
-                if (!miss && tmin < hit.distance) hit = new RaycastHit { collider = c, distance = tmin, point = origin + d * tmin };
+                if (!miss && tmin < hit.distance) hit = new RaycastHit { collider = c, distance = tmin };
             }
             return hit.collider != null;
         }
-        public static bool Raycast(Vector3 origin, Vector3 direction, float maxDistance) { return Raycast(origin, direction, out RaycastHit _, maxDistance); }
 
         static List<T> Active<T>() where T : Behaviour
         {
@@ -196,7 +187,6 @@ namespace UnityEngine
                 seen.TryGetValue(r, out bool was);
                 if (visible == was) continue;
                 seen[r] = visible;
-                r.isVisible = visible;
                 Engine.Message(r.gameObject, visible ? "OnBecameVisible" : "OnBecameInvisible");
             }
         }
@@ -205,24 +195,20 @@ namespace UnityEngine
     public class Material
     {
         public Vector2 mainTextureOffset;
-        public Color color = Color.white;
     }
 
     public class Renderer : Component
     {
         public Material material = new Material();
-        public bool enabled = true;
-        public bool isVisible { get; internal set; }
         public Vector3 size = Vector3.one;
         public Bounds bounds { get { Vector3 s = transform.lossyScale; return new Bounds(transform.position, new Vector3(Math.Abs(size.x * s.x), Math.Abs(size.y * s.y), 0)); } }
         internal override Component CloneComponent()
         {
             Renderer r = (Renderer)base.CloneComponent();
-            r.material = new Material { mainTextureOffset = material.mainTextureOffset, color = material.color };
-            r.isVisible = false;
+            r.material = new Material { mainTextureOffset = material.mainTextureOffset };
             return r;
         }
     }
-    public class SpriteRenderer : Renderer { public Sprite sprite; public Color color = Color.white; }
+    public class SpriteRenderer : Renderer { }
     public class MeshRenderer : Renderer { }
 }
