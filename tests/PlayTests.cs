@@ -212,7 +212,6 @@ namespace Tests
         [Fact]
         public void LevelFacebookButtonSharesTheTotalOrTheSongsScore()
         {
-            FB.Reset();
             ShortLevel(2, ("TOTAL_SCORE", 40));
             Game.Run(7);
             Do("click FacebookButton");
@@ -225,12 +224,14 @@ namespace Tests
             AndroidJavaObject.PickedFile = Silence("My Song");
             Do("click OpenMediaPickerButton", 7);
             Do("click FacebookButton");
-            Assert.Equal("I flied with My Song and scored 12 coins", FB.Shares[1].caption);
+            Do("click FacebookButton");
+            Assert.Equal("I flied with My Song and scored 12 coins", FB.Shares[0].caption);
 
             // Without a chosen song a your-music level shares the total score.
             Game.Start("26", ("TOTAL_SCORE", 40));
             Game.Find("Facebook").SendMessage("FacebookButtonSharePressed");
-            Assert.Equal("My Total Score is: 40", FB.Shares[2].caption);
+            Game.Find("Facebook").SendMessage("FacebookButtonSharePressed");
+            Assert.Equal("My Total Score is: 40", FB.Shares[0].caption);
         }
 
         [Fact]
