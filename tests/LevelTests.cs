@@ -24,7 +24,7 @@ namespace Tests
             const int rate = 22050;
             float[] data = new float[(beats ? 6 : 2) * rate];
             for (int beat = 0; beats && beat < 15; beat++)
-                for (int i = 0; i < rate / 10; i++) data[(int)((0.5f + 0.2f * beat) * rate) + i] = 0.8f * Mathf.Sin(2 * Mathf.PI * 440 * i / rate);
+                for (int i = 0; i < rate / 10; i++) data[(int)((0.5f + 0.2f * beat) * rate) + i] = 0.8f * (float)Math.Sin(2 * Math.PI * 440 * i / rate);
             string path = Path.Combine(Songs, name + ".wav");
             using (var writer = new WaveFileWriter(path, WaveFormat.CreateIeeeFloatWaveFormat(rate, 1))) writer.WriteSamples(data, 0, data.Length);
             return path;
