@@ -189,7 +189,7 @@ namespace Tests
 
             Do("click PauseButton");
             Do("click MenuButton");
-            Assert.True(Game.Find("LoadingIce") && Game.Find("LoadingScreenText"));
+            Assert.True(Game.Find("LoadingIce") != null && Game.Find("LoadingScreenText") != null);
             Assert.False(ChooseSongManager2.startedLevel);
             Assert.Equal(1, Time.timeScale);
             Game.Run(2.8f);
@@ -200,7 +200,7 @@ namespace Tests
             ShortLevel(12);
             Game.Run(7);
             Do("click NextLevelButton");
-            Assert.True(Game.Find("LoadingForest") && Game.Find("LoadingScreenText"));
+            Assert.True(Game.Find("LoadingForest") != null && Game.Find("LoadingScreenText") != null);
             Game.Run(3);
             Assert.Equal(13, Application.loadedLevel);
             ShortLevel(24);

@@ -14,7 +14,7 @@ namespace UnityEngine
         static readonly List<GameObject> objects = new List<GameObject>();
         static readonly Dictionary<int, Action> builders = new Dictionary<int, Action>();
         static readonly Dictionary<(Type, string), MethodInfo> methods = new Dictionary<(Type, string), MethodInfo>();
-        static readonly List<(MonoBehaviour owner, string method, float at, float repeat)> invokes = new List<(MonoBehaviour, string, float, float)>();
+        static readonly List<(MonoBehaviour owner, string method, float at)> invokes = new List<(MonoBehaviour, string, float)>();
         static readonly List<(Object obj, float at)> destroys = new List<(Object, float)>();
         static int pendingScene = -1;
         static AsyncOperation pendingOperation;
@@ -33,7 +33,6 @@ namespace UnityEngine
         public static event Action<float> AfterFrame;
 
         public static IEnumerable<GameObject> Objects { get { return objects.Where(g => !g.destroyed && !g.isPrefab).ToList(); } }
-        public static IEnumerable<int> RegisteredScenes { get { return builders.Keys; } }
 
         public static void RegisterScene(int buildIndex, Action builder) { builders[buildIndex] = builder; }
 
@@ -52,7 +51,7 @@ namespace UnityEngine
             if (!builders.ContainsKey(buildIndex)) throw new ArgumentException("Scene " + buildIndex + " is not registered");
             SceneUnloading?.Invoke();
             foreach (GameObject g in objects.ToList())
-                if (!g.keepOnLoad && !g.destroyed)
+                if (!g.destroyed)
                 {
                     if (g.activeInHierarchy) ActivationChanged(g, false);
                     g.destroyed = true; foreach (Component c in g.components) c.destroyed = true;
@@ -284,7 +283,6 @@ namespace UnityEngine
         {
             GameObject dst = new GameObject(src.name, src.transform is RectTransform ? new[] { typeof(RectTransform) } : Type.EmptyTypes);
             dst.tag = src.tag;
-            dst.layer = src.layer;
             dst.selfActive = src.selfActive;
             map[src] = dst;
             Transform st = src.transform, dt = dst.transform;
@@ -292,7 +290,6 @@ namespace UnityEngine
             dt.localPosition = st.localPosition;
             dt.localRotation = st.localRotation;
             dt.localScale = st.localScale;
-            if (st is RectTransform sr) ((RectTransform)dt).sizeDelta = sr.sizeDelta;
             if (parent != null) { dt.parentTransform = parent; parent.children.Add(dt); }
             foreach (Component c in src.components.Skip(1).Where(c => !c.destroyed))
             {
@@ -397,17 +394,13 @@ namespace UnityEngine
                 }
         }
 
-        internal static void AddInvoke(MonoBehaviour owner, string method, float delay, float repeat)
+        internal static void AddInvoke(MonoBehaviour owner, string method, float delay)
         {
-            invokes.Add((owner, method, Time.time + delay, repeat));
+            invokes.Add((owner, method, Time.time + delay));
         }
-        internal static void CancelInvoke(MonoBehaviour owner, string method)
+        internal static void CancelInvoke(MonoBehaviour owner)
         {
-            invokes.RemoveAll(i => i.owner == owner && (method == null || i.method == method));
-        }
-        internal static bool IsInvoking(MonoBehaviour owner, string method)
-        {
-            return invokes.Any(i => i.owner == owner && i.method == method);
+            invokes.RemoveAll(i => i.owner == owner);
         }
 
         static void RunInvokes()
@@ -417,7 +410,6 @@ namespace UnityEngine
                 if (inv.at > Time.time + 1e-5f || !invokes.Contains(inv)) continue;
                 invokes.Remove(inv);
                 if (inv.owner.destroyed) continue;
-                if (inv.repeat > 0) invokes.Add((inv.owner, inv.method, inv.at + inv.repeat, inv.repeat));
                 MethodInfo m = FindMethod(inv.owner.GetType(), inv.method);
                 if (m != null) Call(inv.owner, m, null);
             }
