@@ -97,7 +97,6 @@ namespace UnityEngine
             {
                 fixedAccumulator -= Time.fixedDeltaTime;
                 Time.inFixedStep = true;
-                Time.fixedTime += Time.fixedDeltaTime;
                 CallAll("FixedUpdate");
                 AfterFixedStep?.Invoke();
                 Time.inFixedStep = false;

@@ -18,8 +18,6 @@ namespace UnityEngine
         public static void LogError(object message) { Write("Error: ", message); }
         public static void LogException(Exception e) { Write("Exception: ", e); }
         public static void DrawLine(Vector3 start, Vector3 end, Color color) { }
-        public static void DrawLine(Vector3 start, Vector3 end) { }
-        public static void DrawRay(Vector3 start, Vector3 dir, Color color) { }
     }
 
     public static class Time
@@ -28,11 +26,8 @@ namespace UnityEngine
         internal static bool inFixedStep;
         public static float fixedDeltaTime = 0.02f;
         public static float time { get; private set; }
-        public static float fixedTime { get; internal set; }
         public static float unscaledTime { get; private set; }
-        public static float realtimeSinceStartup { get { return unscaledTime; } }
         public static int frameCount { get; private set; }
-        public static float unscaledDeltaTime { get { return frameTime; } }
         public static float deltaTime { get { return inFixedStep ? fixedDeltaTime : frameTime * scale; } }
         public static float timeScale { get { return scale; } set { scale = value; } }
 
@@ -45,22 +40,17 @@ namespace UnityEngine
         }
     }
 
-    public enum KeyCode { None, Escape, Space, Return, LeftAlt, RightAlt, LeftControl, RightControl, UpArrow, DownArrow, LeftArrow, RightArrow, Mouse0 }
-    public enum TouchPhase { Began, Moved, Stationary, Ended, Canceled }
+    public enum KeyCode { Escape, LeftAlt, RightAlt, LeftControl }
 
     public struct Touch
     {
         public Vector2 position;
-        public Vector2 deltaPosition;
-        public int fingerId;
-        public TouchPhase phase;
-        public int tapCount;
     }
 
     public static class Input
     {
-        static readonly HashSet<KeyCode> held = new HashSet<KeyCode>(), down = new HashSet<KeyCode>(), up = new HashSet<KeyCode>();
-        static bool mouseHeld, mouseDown, mouseUp;
+        static readonly HashSet<KeyCode> held = new HashSet<KeyCode>(), down = new HashSet<KeyCode>();
+        static bool mouseHeld, mouseDown;
         static readonly List<Touch> touchList = new List<Touch>();
 
         public static Vector3 mousePosition { get; private set; }
@@ -69,14 +59,11 @@ namespace UnityEngine
         public static Touch GetTouch(int i) { return touchList[i]; }
         public static bool GetKey(KeyCode k) { return held.Contains(k); }
         public static bool GetKeyDown(KeyCode k) { return down.Contains(k); }
-        public static bool GetKeyUp(KeyCode k) { return up.Contains(k); }
         public static bool GetMouseButton(int b) { return b == 0 && mouseHeld; }
         public static bool GetMouseButtonDown(int b) { return b == 0 && mouseDown; }
-        public static bool GetMouseButtonUp(int b) { return b == 0 && mouseUp; }
         /// <summary>"Fire1" is the left mouse button.</summary>
-        public static bool GetButton(string name) { return name == "Fire1" ? mouseHeld : name == "Jump" && held.Contains(KeyCode.Space); }
-        public static bool GetButtonDown(string name) { return name == "Fire1" ? mouseDown : name == "Jump" && down.Contains(KeyCode.Space); }
-        public static bool GetButtonUp(string name) { return name == "Fire1" && mouseUp; }
+        public static bool GetButton(string name) { return name == "Fire1" && mouseHeld; }
+        public static bool GetButtonDown(string name) { return name == "Fire1" && mouseDown; }
 
         // ---- the host's part ----
         /// <summary>The key is down for the next frame only.</summary>
@@ -85,26 +72,21 @@ namespace UnityEngine
         {
             mousePosition = position;
             if (pressed && !mouseHeld) mouseDown = true;
-            if (!pressed && mouseHeld) mouseUp = true;
             mouseHeld = pressed;
         }
         public static void SetTouch(Vector2 position)
         {
-            TouchPhase phase = touchList.Count == 0 ? TouchPhase.Began : TouchPhase.Stationary;
-            Vector2 delta = touchList.Count == 0 ? Vector2.zero : position - touchList[0].position;
             touchList.Clear();
-            touchList.Add(new Touch { position = position, deltaPosition = delta, phase = phase, tapCount = 1 });
+            touchList.Add(new Touch { position = position });
         }
         public static void ClearTouches() { touchList.Clear(); }
-        public static void Reset() { held.Clear(); down.Clear(); up.Clear(); touchList.Clear(); mouseHeld = mouseDown = mouseUp = false; mousePosition = Vector3.zero; }
+        public static void Reset() { held.Clear(); down.Clear(); touchList.Clear(); mouseHeld = mouseDown = false; mousePosition = Vector3.zero; }
 
         internal static void EndFrame()
         {
-            up.Clear();
-            foreach (KeyCode k in down) { held.Remove(k); up.Add(k); }
+            foreach (KeyCode k in down) held.Remove(k);
             down.Clear();
-            mouseDown = mouseUp = false;
-            for (int i = 0; i < touchList.Count; i++) { Touch t = touchList[i]; t.phase = TouchPhase.Stationary; t.deltaPosition = Vector2.zero; touchList[i] = t; }
+            mouseDown = false;
         }
     }
 
@@ -114,13 +96,12 @@ namespace UnityEngine
         public static int height = 720;
     }
 
-    public enum RuntimePlatform { WindowsEditor, LinuxPlayer, Android, IPhonePlayer }
+    public enum RuntimePlatform { LinuxPlayer, Android }
 
     public static class Application
     {
         public static RuntimePlatform platform = RuntimePlatform.LinuxPlayer;
         public static int loadedLevel { get; internal set; }
-        public static string persistentDataPath = Path.GetTempPath();
         public static void LoadLevel(int index) { Engine.RequestLoad(index, null); }
         public static AsyncOperation LoadLevelAsync(int index)
         {
@@ -166,20 +147,14 @@ namespace UnityEngine
         }
         public static bool HasKey(string key) { return values.ContainsKey(key); }
         public static void SetInt(string key, int value) { Put(key, value.ToString(CultureInfo.InvariantCulture)); }
-        public static void SetFloat(string key, float value) { Put(key, value.ToString(CultureInfo.InvariantCulture)); }
         public static void SetString(string key, string value) { Put(key, value); }
         public static int GetInt(string key) { return GetInt(key, 0); }
         public static int GetInt(string key, int defaultValue)
         {
             return values.TryGetValue(key, out string v) && int.TryParse(v, NumberStyles.Integer, CultureInfo.InvariantCulture, out int i) ? i : defaultValue;
         }
-        public static float GetFloat(string key, float defaultValue = 0f)
-        {
-            return values.TryGetValue(key, out string v) && float.TryParse(v, NumberStyles.Float, CultureInfo.InvariantCulture, out float f) ? f : defaultValue;
-        }
         public static string GetString(string key) { return GetString(key, ""); }
         public static string GetString(string key, string defaultValue) { return values.TryGetValue(key, out string v) ? v : defaultValue; }
-        public static void DeleteKey(string key) { if (values.Remove(key)) Save(); }
         public static void DeleteAll() { values.Clear(); Save(); }
     }
 
@@ -191,7 +166,6 @@ namespace UnityEngine
     public class Camera : Behaviour
     {
         public float orthographicSize = 5f;
-        public bool orthographic = true;
         public float nearClipPlane = 0.3f;
         public static Camera main
         {
@@ -216,29 +190,19 @@ namespace UnityEngine
                                ((p.y - c.y) / orthographicSize + 1f) / 2f * Screen.height, p.z - c.z);
         }
         public Vector3 ViewportToWorldPoint(Vector3 p) { return ScreenToWorldPoint(new Vector3(p.x * Screen.width, p.y * Screen.height, p.z)); }
-        public Vector3 WorldToViewportPoint(Vector3 p) { Vector3 s = WorldToScreenPoint(p); return new Vector3(s.x / Screen.width, s.y / Screen.height, s.z); }
     }
 
     public class Sprite : Object
     {
-        public Sprite() { }
         public Sprite(string name) { this.name = name; }
     }
 }
 
 namespace UnityEngine.SceneManagement
 {
-    public struct Scene
-    {
-        public int buildIndex;
-        public string name { get { return "Scene" + buildIndex; } }
-    }
-
     public static class SceneManager
     {
         public static void LoadScene(int buildIndex) { Application.LoadLevel(buildIndex); }
-        public static AsyncOperation LoadSceneAsync(int buildIndex) { return Application.LoadLevelAsync(buildIndex); }
-        public static Scene GetActiveScene() { return new Scene { buildIndex = Application.loadedLevel }; }
     }
 }
 
