@@ -8,9 +8,7 @@ namespace UnityEngine
     public struct AnimatorStateInfo
     {
         internal string state;
-        internal float normalized;
         public bool IsName(string name) { return state == name; }
-        public float normalizedTime { get { return normalized; } }
     }
 
     public class Animator : Behaviour
@@ -24,7 +22,6 @@ namespace UnityEngine
         string state = "";
         float stateTime;
         bool eventSent;
-        public float speed = 1f;
 
         /// <summary>The host's part: a clip entered when the bool turns true (with no bool: the default
         /// state, entered when the object is enabled).</summary>
@@ -41,11 +38,10 @@ namespace UnityEngine
             if (value && !old) raised.Add(name);
         }
         public bool GetBool(string name) { return bools.TryGetValue(name, out bool v) && v; }
-        public void SetTrigger(string name) { SetBool(name, true); }
         public void Play(string stateName) { Enter(new Clip { state = stateName }); }
         public AnimatorStateInfo GetCurrentAnimatorStateInfo(int layer)
         {
-            return new AnimatorStateInfo { state = state, normalized = current != null && current.length > 0 ? stateTime / current.length : 1f };
+            return new AnimatorStateInfo { state = state };
         }
         public string CurrentState { get { return state; } }
 
@@ -67,7 +63,7 @@ namespace UnityEngine
                     if (GetBool(n)) foreach (Clip c in clips) if (c.when == n) Enter(c);
             }
             if (current == null) return;
-            stateTime += dt * speed;
+            stateTime += dt;
             if (!eventSent && stateTime >= current.length)
             {
                 eventSent = true;
