@@ -10,7 +10,7 @@ using NAudio.Wave;
 
 namespace UnityEngine
 {
-    public enum FFTWindow { Rectangular, Triangle, Hamming, Hanning, Blackman, BlackmanHarris }
+    public enum FFTWindow { BlackmanHarris }
 
     public class AudioClip : Object
     {
@@ -56,8 +56,6 @@ namespace UnityEngine
         public AudioClip clip;
         public float volume = 1f;
         public bool mute;
-        public bool loop;
-        public bool playOnAwake;
         float position;
         double scheduledAt = -1;
         bool playing, paused;
@@ -98,11 +96,7 @@ namespace UnityEngine
                 scheduledAt = -1;
             }
             position += realDelta;
-            if (position >= clip.length)
-            {
-                if (loop) position -= clip.length;
-                else { playing = false; position = 0; }
-            }
+            if (position >= clip.length) { playing = false; position = 0; }
         }
 
         /// <summary>Magnitudes of a windowed FFT of 2 * samples.Length clip samples at the play position,
@@ -133,16 +127,13 @@ namespace UnityEngine
         }
 
         static AudioSource() { Engine.AfterFrame += dt => { foreach (AudioSource s in Engine.Objects.SelectMany(g => g.GetComponents<AudioSource>()).ToList()) s.Advance(dt); }; }
-        internal override void OnEngineEnable() { if (playOnAwake && !playing) Play(); }
     }
 
     public class WWW
     {
         readonly AudioClip clip;
-        public string error { get; private set; }
         public bool isDone { get { return true; } }
         public AudioClip audioClip { get { return clip; } }
-        public AudioClip GetAudioClip() { return clip; }
 
         public static string UnEscapeURL(string s) { return Uri.UnescapeDataString(s.Replace('+', ' ')); }
 
@@ -151,7 +142,7 @@ namespace UnityEngine
         {
             string path = url.StartsWith("file://") ? url.Substring(7) : url;
             try { clip = AudioClip.FromWav(path); }
-            catch (Exception e) { error = e.Message; Debug.LogError("WWW: " + e.Message); }
+            catch (Exception e) { Debug.LogError("WWW: " + e.Message); }
         }
     }
 }
