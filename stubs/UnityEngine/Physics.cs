@@ -38,7 +38,6 @@ namespace UnityEngine
 
     public class Collider : Behaviour
     {
-        public bool isTrigger = true;
         public Vector3 center;
         public Vector3 size = Vector3.one;
         public Bounds bounds

@@ -9,7 +9,6 @@ namespace UnityEngine.Events
     {
         readonly List<Action> listeners = new List<Action>();
         public void AddListener(Action a) { listeners.Add(a); }
-        public void RemoveAllListeners() { listeners.Clear(); }
         public void Invoke() { foreach (Action a in listeners.ToArray()) a(); }
     }
 
@@ -17,7 +16,6 @@ namespace UnityEngine.Events
     {
         readonly List<Action<T>> listeners = new List<Action<T>>();
         public void AddListener(Action<T> a) { listeners.Add(a); }
-        public void RemoveAllListeners() { listeners.Clear(); }
         public void Invoke(T value) { foreach (Action<T> a in listeners.ToArray()) a(value); }
     }
 }
@@ -33,20 +31,18 @@ namespace UnityEngine.UI
 
     public class Image : Graphic
     {
-        public Sprite sprite;
         public Sprite overrideSprite;
     }
 
     public class Text : Graphic
     {
         public string text = "";
-        public int fontSize = 14;
     }
 
     public class Selectable : Behaviour
     {
         public bool interactable = true;
-        public Image image { get { return GetComponent<Image>(); } set { } }
+        public Image image { get { return GetComponent<Image>(); } }
     }
 
     public class Button : Selectable
@@ -65,14 +61,14 @@ namespace UnityEngine.UI
     public class Slider : Selectable
     {
         float current;
-        public float minValue = 0f, maxValue = 1f;
+        public float maxValue = 1f;
         public UnityEvent<float> onValueChanged = new UnityEvent<float>();
         public float value
         {
             get { return current; }
             set
             {
-                float v = Mathf.Clamp(value, minValue, maxValue);
+                float v = Mathf.Clamp(value, 0f, maxValue);
                 if (v == current) return;
                 current = v;
                 onValueChanged.Invoke(v);
