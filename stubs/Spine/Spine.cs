@@ -19,11 +19,10 @@ namespace Spine
         }
     }
 
-    public class Event { public string name; }
+    public class Event { }
 
     public class BoneData
     {
-        public string name;
         public float x, y, rotation, scaleX = 1, scaleY = 1;
     }
 
@@ -37,7 +36,7 @@ namespace Spine
     public class Skeleton
     {
         public ExposedList<Bone> bones = new ExposedList<Bone>();
-        public float r = 1, g = 1, b = 1, a = 1;
+        public float a = 1;
     }
 
     public abstract class Timeline
@@ -48,9 +47,7 @@ namespace Spine
     /// <summary>A keyed timeline; segments between keys are interpolated linearly.</summary>
     public abstract class CurveTimeline : Timeline
     {
-        readonly int frameCount;
-        protected CurveTimeline(int frameCount) { this.frameCount = frameCount; }
-        public int FrameCount { get { return frameCount; } }
+        protected CurveTimeline(int frameCount) { }
         public float GetCurvePercent(int frameIndex, float percent) { return percent; }
     }
 
@@ -75,8 +72,6 @@ namespace Spine
         protected internal int boneIndex;
         protected internal float[] frames;
         public TranslateTimeline(int frameCount) : base(frameCount) { frames = new float[frameCount * 3]; }
-        public int BoneIndex { get { return boneIndex; } set { boneIndex = value; } }
-        public float[] Frames { get { return frames; } set { frames = value; } }
         public void SetFrame(int frameIndex, float time, float x, float y)
         {
             frameIndex *= 3;
@@ -109,7 +104,6 @@ namespace Spine
         public bool loop;
         public float timeScale = 1f;
         internal float time, duration;
-        public float Time { get { return time; } }
     }
 
     public class AnimationState
