@@ -12,14 +12,13 @@ namespace Facebook.Unity
 
     public interface IResult { string Error { get; } bool Cancelled { get; } string RawResult { get; } }
     public interface ILoginResult : IResult { }
-    public interface IShareResult : IResult { string PostId { get; } }
+    public interface IShareResult : IResult { }
 
     class Result : ILoginResult, IShareResult
     {
         public string Error { get; set; }
         public bool Cancelled { get; set; }
         public string RawResult { get; set; }
-        public string PostId { get; set; }
     }
 
     public static class FB
@@ -58,7 +57,7 @@ namespace Facebook.Unity
         {
             Shares.Add((linkName, linkCaption));
             Debug.Log("Facebook: shared \"" + linkName + "\" caption \"" + linkCaption + "\" link " + link);
-            callback?.Invoke(new Result { PostId = "post" + Shares.Count, RawResult = "{\"id\":\"post" + Shares.Count + "\"}" });
+            callback?.Invoke(new Result { RawResult = "{\"id\":\"post" + Shares.Count + "\"}" });
         }
     }
 }

@@ -11,8 +11,8 @@ using UnityEngine.SocialPlatforms;
 
 namespace UnityEngine.SocialPlatforms
 {
-    public enum TimeScope { Today, Week, AllTime }
-    public enum UserScope { Global, FriendsOnly }
+    public enum TimeScope { AllTime }
+    public enum UserScope { Global }
 
     public interface IUserProfile { string userName { get; } string id { get; } }
     public interface ILocalUser : IUserProfile
@@ -20,7 +20,7 @@ namespace UnityEngine.SocialPlatforms
         void Authenticate(Action<bool> callback);
         bool authenticated { get; }
     }
-    public interface IScore { long value { get; } string userID { get; } int rank { get; } }
+    public interface IScore { long value { get; } string userID { get; } }
     public interface ILeaderboard
     {
         string id { get; set; }
@@ -149,7 +149,6 @@ namespace GooglePlayGames
         {
             public long value { get; set; }
             public string userID { get; set; }
-            public int rank { get; set; }
         }
 
         class Board : ILeaderboard
@@ -163,7 +162,7 @@ namespace GooglePlayGames
                 Later(() =>
                 {
                     bool ok = Instance.LocalUser.authenticated && !Offline;
-                    if (ok) scores = Instance.Entries().Select((e, i) => (IScore)new Score { value = e.score, userID = e.id, rank = i + 1 }).ToArray();
+                    if (ok) scores = Instance.Entries().Select(e => (IScore)new Score { value = e.score, userID = e.id }).ToArray();
                     Debug.Log("PlayGames: load scores of " + id + (ok ? ": " + scores.Length : " failed"));
                     callback(ok);
                 });

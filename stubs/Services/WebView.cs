@@ -7,7 +7,6 @@ public class UniWebView : MonoBehaviour
     public string url;
     public bool Shown { get; private set; }
     public void Load() { Debug.Log("WebView: load " + url); }
-    public void Load(string page) { url = page; Load(); }
     public void Show() { Shown = true; Debug.Log("WebView: shown"); }
     public void Hide() { Shown = false; Debug.Log("WebView: hidden"); }
 }
