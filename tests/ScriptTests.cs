@@ -158,7 +158,7 @@ namespace Tests
         static Bone Bone(Skeleton skeleton)
         {
             Bone bone = new Bone(new BoneData { rotation = 10, scaleX = 2 });
-            skeleton.bones.Add(bone);
+            skeleton.bones.Items = new[] { bone };
             return bone;
         }
 

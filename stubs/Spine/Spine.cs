@@ -2,7 +2,6 @@
 // timelines act on (Skeleton, Bone, BoneData, ExposedList, Event, Animation.binarySearch,
 // CurveTimeline, TranslateTimeline), and SkeletonAnimation playing named animations whose lengths
 // the scene gives, raising Complete when one ends.
-using System;
 using System.Collections.Generic;
 using UnityEngine;
 
@@ -11,12 +10,6 @@ namespace Spine
     public class ExposedList<T>
     {
         public T[] Items = new T[0];
-        public int Count;
-        public void Add(T item)
-        {
-            if (Count == Items.Length) Array.Resize(ref Items, Math.Max(4, Count * 2));
-            Items[Count++] = item;
-        }
     }
 
     public class Event { }
