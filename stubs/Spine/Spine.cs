@@ -2,7 +2,6 @@
 // timelines act on (Skeleton, Bone, BoneData, ExposedList, Event, Animation.binarySearch,
 // CurveTimeline, TranslateTimeline), and SkeletonAnimation playing named animations whose lengths
 // the scene gives, raising Complete when one ends.
-using System;
 using System.Collections.Generic;
 using UnityEngine;
 
@@ -11,19 +10,12 @@ namespace Spine
     public class ExposedList<T>
     {
         public T[] Items = new T[0];
-        public int Count;
-        public void Add(T item)
-        {
-            if (Count == Items.Length) Array.Resize(ref Items, Math.Max(4, Count * 2));
-            Items[Count++] = item;
-        }
     }
 
-    public class Event { public string name; }
+    public class Event { }
 
     public class BoneData
     {
-        public string name;
         public float x, y, rotation, scaleX = 1, scaleY = 1;
     }
 
@@ -37,7 +29,7 @@ namespace Spine
     public class Skeleton
     {
         public ExposedList<Bone> bones = new ExposedList<Bone>();
-        public float r = 1, g = 1, b = 1, a = 1;
+        public float a = 1;
     }
 
     public abstract class Timeline
@@ -48,9 +40,7 @@ namespace Spine
     /// <summary>A keyed timeline; segments between keys are interpolated linearly.</summary>
     public abstract class CurveTimeline : Timeline
     {
-        readonly int frameCount;
-        protected CurveTimeline(int frameCount) { this.frameCount = frameCount; }
-        public int FrameCount { get { return frameCount; } }
+        protected CurveTimeline(int frameCount) { }
         public float GetCurvePercent(int frameIndex, float percent) { return percent; }
     }
 
@@ -75,8 +65,6 @@ namespace Spine
         protected internal int boneIndex;
         protected internal float[] frames;
         public TranslateTimeline(int frameCount) : base(frameCount) { frames = new float[frameCount * 3]; }
-        public int BoneIndex { get { return boneIndex; } set { boneIndex = value; } }
-        public float[] Frames { get { return frames; } set { frames = value; } }
         public void SetFrame(int frameIndex, float time, float x, float y)
         {
             frameIndex *= 3;
@@ -109,7 +97,6 @@ namespace Spine
         public bool loop;
         public float timeScale = 1f;
         internal float time, duration;
-        public float Time { get { return time; } }
     }
 
     public class AnimationState
