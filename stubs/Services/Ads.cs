@@ -1,8 +1,6 @@
 // Stand-ins for outside services that are not rebuilt: Google Mobile Ads (an interstitial that
 // loads and shows, printed), Google Analytics (GoogleAnalyticsV4, printed), the Android Java bridge
-// (the file browser answers with the file that PickedFile names) and Unity standard assets'
-// cross-platform input namespace.
-using System;
+// (the file browser answers with the file that PickedFile names).
 using UnityEngine;
 
 namespace GoogleMobileAds.Api
