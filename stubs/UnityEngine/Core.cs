@@ -28,7 +28,7 @@ namespace UnityEngine
 
         public static T Instantiate<T>(T original) where T : Object { return (T)Engine.Clone(original, null, null); }
         public static T Instantiate<T>(T original, Vector3 position, Quaternion rotation) where T : Object { return (T)Engine.Clone(original, position, rotation); }
-        public static void Destroy(Object obj) { Engine.Destroy(obj, 0f); }
+        public static void Destroy(Object obj) { Engine.Destroy(obj); }
     }
 
     public enum SendMessageOptions { RequireReceiver }
@@ -103,9 +103,7 @@ namespace UnityEngine
                 MethodInfo m = Engine.FindMethod(c.GetType(), methodName);
                 if (m == null) continue;
                 received = true;
-                object[] args = m.GetParameters().Length == 0 ? null : new[] { value };
-                object result = Engine.Call(c, m, args);
-                if (result is IEnumerator routine) ((MonoBehaviour)c).StartCoroutine(routine);
+                Engine.Deliver((MonoBehaviour)c, m, value);
             }
             if (!received && options == SendMessageOptions.RequireReceiver)
                 Debug.LogError("SendMessage " + methodName + " has no receiver!");

@@ -15,7 +15,7 @@ namespace UnityEngine
         static readonly Dictionary<int, Action> builders = new Dictionary<int, Action>();
         static readonly Dictionary<(Type, string), MethodInfo> methods = new Dictionary<(Type, string), MethodInfo>();
         static readonly List<(MonoBehaviour owner, string method, float at)> invokes = new List<(MonoBehaviour, string, float)>();
-        static readonly List<(Object obj, float at)> destroys = new List<(Object, float)>();
+        static readonly List<Object> destroys = new List<Object>();
         static int pendingScene = -1;
         static AsyncOperation pendingOperation;
         static bool runtimeInitDone;
@@ -50,12 +50,7 @@ namespace UnityEngine
         {
             if (!builders.ContainsKey(buildIndex)) throw new ArgumentException("Scene " + buildIndex + " is not registered");
             SceneUnloading?.Invoke();
-            foreach (GameObject g in objects.ToList())
-                if (!g.destroyed)
-                {
-                    if (g.activeInHierarchy) ActivationChanged(g, false);
-                    g.destroyed = true; foreach (Component c in g.components) c.destroyed = true;
-                }
+            foreach (GameObject g in objects.ToList()) if (!g.destroyed) Unload(g);
             objects.RemoveAll(g => g.destroyed);
             invokes.Clear();
             destroys.Clear();
@@ -145,11 +140,7 @@ namespace UnityEngine
                     if (b.started || b.destroyed || !b.isActiveAndEnabled) continue;
                     b.started = true;
                     MethodInfo m = FindMethod(b.GetType(), "Start");
-                    if (m != null && m.GetParameters().Length == 0)
-                    {
-                        object r = Call(b, m, null);
-                        if (r is IEnumerator routine) b.StartCoroutine(routine);
-                    }
+                    if (m != null && m.GetParameters().Length == 0) Deliver(b, m, null);
                 }
             }
         }
@@ -165,17 +156,23 @@ namespace UnityEngine
         }
 
         /// <summary>Calls a message method (e.g. OnTriggerEnter2D) on the object's enabled scripts.</summary>
-        public static void Message(GameObject go, string name, params object[] args)
+        public static void Message(GameObject go, string name, object arg = null)
         {
             if (go == null || !go.activeInHierarchy) return;
             foreach (Component c in go.components.ToList())
             {
                 if (!(c is MonoBehaviour b) || b.destroyed || !b.enabled) continue;
                 MethodInfo m = FindMethod(c.GetType(), name);
-                if (m == null) continue;
-                object r = Call(c, m, m.GetParameters().Length == 0 ? null : args);
-                if (r is IEnumerator routine) b.StartCoroutine(routine);
+                if (m != null) Deliver(b, m, arg);
             }
+        }
+
+        /// <summary>Calls a script's message method, with arg if it takes one; an IEnumerator it
+        /// returns runs as a coroutine, as Unity does.</summary>
+        internal static void Deliver(MonoBehaviour b, MethodInfo m, object arg)
+        {
+            object r = Call(b, m, m.GetParameters().Length == 0 ? null : new[] { arg });
+            if (r is IEnumerator routine) b.StartCoroutine(routine);
         }
 
         internal static MethodInfo FindMethod(Type type, string name)
@@ -319,30 +316,34 @@ namespace UnityEngine
                 }
         }
 
-        internal static void Destroy(Object obj, float delay)
+        /// <summary>Destroys the object at the end of this frame.</summary>
+        internal static void Destroy(Object obj)
         {
             if (ReferenceEquals(obj, null)) return;
-            destroys.Add((obj, Time.time + delay));
+            destroys.Add(obj);
+        }
+
+        /// <summary>Disables the object's scripts (if it was active) and marks it and its components destroyed.</summary>
+        static void Unload(GameObject g)
+        {
+            if (g.activeInHierarchy) ActivationChanged(g, false);
+            g.destroyed = true;
+            foreach (Component c in g.components) c.destroyed = true;
         }
 
         static void RunDestroys()
         {
-            foreach (var d in destroys.Where(d => d.at <= Time.time + 1e-6f).ToList())
+            foreach (Object obj in destroys.ToList())
             {
-                destroys.Remove(d);
-                if (d.obj.destroyed) continue;
-                if (d.obj is GameObject go)
+                destroys.Remove(obj);
+                if (obj.destroyed) continue;
+                if (obj is GameObject go)
                 {
-                    foreach (GameObject g in go.Subtree().ToList())
-                    {
-                        if (g.activeInHierarchy) ActivationChanged(g, false);
-                        g.destroyed = true;
-                        foreach (Component c in g.components) c.destroyed = true;
-                    }
+                    foreach (GameObject g in go.Subtree().ToList()) Unload(g);
                     go.transform.parentTransform?.children.Remove(go.transform);
                     objects.RemoveAll(g => g.destroyed);
                 }
-                else if (d.obj is Component c)
+                else if (obj is Component c)
                 {
                     if (c is Behaviour b) { if (b is MonoBehaviour mb) mb.StopAllCoroutines(); DisableBehaviour(b); }
                     c.destroyed = true;
