@@ -49,7 +49,7 @@ namespace UnityEngine
 
     public static class Input
     {
-        static readonly HashSet<KeyCode> held = new HashSet<KeyCode>(), down = new HashSet<KeyCode>();
+        static readonly HashSet<KeyCode> down = new HashSet<KeyCode>();
         static bool mouseHeld, mouseDown;
         static readonly List<Touch> touchList = new List<Touch>();
 
@@ -57,7 +57,8 @@ namespace UnityEngine
         public static int touchCount { get { return touchList.Count; } }
         public static Touch[] touches { get { return touchList.ToArray(); } }
         public static Touch GetTouch(int i) { return touchList[i]; }
-        public static bool GetKey(KeyCode k) { return held.Contains(k); }
+        /// <summary>A key is held only for the frame it is pressed in.</summary>
+        public static bool GetKey(KeyCode k) { return down.Contains(k); }
         public static bool GetKeyDown(KeyCode k) { return down.Contains(k); }
         public static bool GetMouseButton(int b) { return b == 0 && mouseHeld; }
         public static bool GetMouseButtonDown(int b) { return b == 0 && mouseDown; }
@@ -67,7 +68,7 @@ namespace UnityEngine
 
         // ---- the host's part ----
         /// <summary>The key is down for the next frame only.</summary>
-        public static void PressKey(KeyCode k) { held.Add(k); down.Add(k); }
+        public static void PressKey(KeyCode k) { down.Add(k); }
         public static void SetMouse(Vector3 position, bool pressed)
         {
             mousePosition = position;
@@ -80,11 +81,10 @@ namespace UnityEngine
             touchList.Add(new Touch { position = position });
         }
         public static void ClearTouches() { touchList.Clear(); }
-        public static void Reset() { held.Clear(); down.Clear(); touchList.Clear(); mouseHeld = mouseDown = false; mousePosition = Vector3.zero; }
+        public static void Reset() { down.Clear(); touchList.Clear(); mouseHeld = mouseDown = false; mousePosition = Vector3.zero; }
 
         internal static void EndFrame()
         {
-            foreach (KeyCode k in down) held.Remove(k);
             down.Clear();
             mouseDown = false;
         }
