@@ -19,20 +19,20 @@ namespace UnityEngine
             return min.x <= o.max.x && max.x >= o.min.x && min.y <= o.max.y && max.y >= o.min.y
                 && (!useZ || (min.z <= o.max.z && max.z >= o.min.z));
         }
+
+        /// <summary>A box of the given size, scaled as the transform is, at its position plus offset.</summary>
+        internal static Bounds Box(Transform t, Vector3 offset, Vector3 size)
+        {
+            Vector3 s = t.lossyScale;
+            return new Bounds(t.position + offset, new Vector3(Math.Abs(size.x * s.x), Math.Abs(size.y * s.y), Math.Abs(size.z * s.z)));
+        }
     }
 
     public class Collider2D : Behaviour
     {
         public bool isTrigger = true;
         public Vector2 size = Vector2.one;
-        public Bounds bounds
-        {
-            get
-            {
-                Vector3 s = transform.lossyScale;
-                return new Bounds(transform.position, new Vector3(Math.Abs(size.x * s.x), Math.Abs(size.y * s.y), 0));
-            }
-        }
+        public Bounds bounds { get { return Bounds.Box(transform, Vector3.zero, size); } }
     }
     public class BoxCollider2D : Collider2D { }
 
@@ -40,14 +40,7 @@ namespace UnityEngine
     {
         public Vector3 center;
         public Vector3 size = Vector3.one;
-        public Bounds bounds
-        {
-            get
-            {
-                Vector3 s = transform.lossyScale;
-                return new Bounds(transform.position + center, new Vector3(Math.Abs(size.x * s.x), Math.Abs(size.y * s.y), Math.Abs(size.z * s.z)));
-            }
-        }
+        public Bounds bounds { get { return Bounds.Box(transform, center, size); } }
     }
     public class BoxCollider : Collider { }
     public class CapsuleCollider : Collider { }
@@ -121,14 +114,15 @@ namespace UnityEngine
             return hit.collider != null;
         }
 
-        static List<T> Active<T>() where T : Behaviour
+        /// <summary>The components of that type on active objects (scripts and colliders only when enabled).</summary>
+        static List<T> Active<T>() where T : Component
         {
-            return Engine.Objects.Where(g => g.activeInHierarchy).SelectMany(g => g.GetComponents<T>()).Where(c => c.enabled).ToList();
+            return Engine.Objects.Where(g => g.activeInHierarchy).SelectMany(g => g.GetComponents<T>()).Where(c => !(c is Behaviour b) || b.enabled).ToList();
         }
 
         static void Step()
         {
-            foreach (Rigidbody2D rb in Engine.Objects.Where(g => g.activeInHierarchy).SelectMany(g => g.GetComponents<Rigidbody2D>()).ToList())
+            foreach (Rigidbody2D rb in Active<Rigidbody2D>())
             {
                 rb.Step(Time.fixedDeltaTime);
                 Land(rb);
@@ -179,7 +173,7 @@ namespace UnityEngine
             if (cam == null) return;
             Vector3 c = cam.transform.position;
             float h = cam.orthographicSize, w = h * cam.aspect;
-            foreach (Renderer r in Engine.Objects.Where(g => g.activeInHierarchy).SelectMany(g => g.GetComponents<Renderer>()).ToList())
+            foreach (Renderer r in Active<Renderer>())
             {
                 Bounds b = r.bounds;
                 bool visible = b.max.x >= c.x - w && b.min.x <= c.x + w && b.max.y >= c.y - h && b.min.y <= c.y + h;
@@ -200,7 +194,7 @@ namespace UnityEngine
     {
         public Material material = new Material();
         public Vector3 size = Vector3.one;
-        public Bounds bounds { get { Vector3 s = transform.lossyScale; return new Bounds(transform.position, new Vector3(Math.Abs(size.x * s.x), Math.Abs(size.y * s.y), 0)); } }
+        public Bounds bounds { get { return Bounds.Box(transform, Vector3.zero, new Vector3(size.x, size.y, 0)); } }
         internal override Component CloneComponent()
         {
             Renderer r = (Renderer)base.CloneComponent();
