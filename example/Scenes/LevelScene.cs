@@ -3,8 +3,8 @@
 // placeholder); scenes 25-28 are the "your music" levels of worlds 0-3, whose song comes from the
 // media picker. The level manager (ChooseSongManager2, named "SongManager", the object the file
 // browser answers to) gets its world's prefabs, the hero, the camera, backgrounds, audio and UI.
-using System;
 using System.IO;
+using Facebook.Unity.Example;
 using Prime31;
 using UnityEngine;
 using UnityEngine.UI;
@@ -96,7 +96,7 @@ namespace Example
             manager.typewriterClip2 = Placeholder("typewriter2", 0.1f);
             manager.typewriterClip3 = Placeholder("typewriter3", 0.1f);
             manager.bell = Placeholder("bell", 0.5f);
-            Component facebook = Kit.Obj("Facebook").AddComponent(typeof(ChooseSongManager2).Assembly.GetType("Facebook.Unity.Example.FacebookClassButtons"));
+            FacebookClassButtons facebook = Kit.Obj("Facebook").AddComponent<FacebookClassButtons>();
 
             // The screen.
             Transform canvas = Kit.UI("Canvas").transform;
@@ -137,7 +137,7 @@ namespace Example
             manager.LooseMenu.SetActive(false);
             manager.RestartLevelButton = Kit.LabelledButton("RestartLevelButton", canvas, "RESTART", manager.onStopPlayerButtonPressed, -200, -100);
             manager.NextLevelButton = Kit.LabelledButton("NextLevelButton", canvas, "NEXT", manager.nextLevelPlayerButtonPressed, 200, -100);
-            manager.FacebookButton = Kit.LabelledButton("FacebookButton", canvas, "SHARE", () => facebook.SendMessage("FacebookButtonSharePressed"), 0, -200);
+            manager.FacebookButton = Kit.LabelledButton("FacebookButton", canvas, "SHARE", facebook.FacebookButtonSharePressed, 0, -200);
             manager.RestartLevelButton.gameObject.SetActive(false);
             manager.NextLevelButton.gameObject.SetActive(false);
             manager.FacebookButton.gameObject.SetActive(false);

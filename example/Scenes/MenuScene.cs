@@ -3,6 +3,7 @@
 // menu buttons and the panels with the animation clips whose events their *AnimFinished scripts
 // receive; labels, leaderboard rows, level buttons, loading screen and the background animation.
 using System;
+using Facebook.Unity.Example;
 using UnityEngine;
 using UnityEngine.UI;
 
@@ -58,8 +59,7 @@ namespace Example
             c.OptionTest = Kit.Button("OptionTest", canvas, null, 0, -150);
 
             Button facebook = Kit.Button("FacebookButton", canvas, null, 300, -150);
-            Component share = facebook.gameObject.AddComponent(typeof(Controller).Assembly.GetType("Facebook.Unity.Example.FacebookClassButtons"));
-            facebook.onClick.AddListener(() => share.SendMessage("FacebookButtonMainMenuPressed"));
+            facebook.onClick.AddListener(facebook.gameObject.AddComponent<FacebookClassButtons>().FacebookButtonMainMenuPressed);
 
             // Back, Continue and main-menu buttons of the sub-panels, hidden until a panel shows them.
             c.BackButton = Kit.Button("BackButton", canvas, c.BackButtonPressed, -300, -250);
