@@ -1,5 +1,6 @@
 // The host's part: the project's scripts that no scene of the game holds (JOBS P1-P6), each put on an
-// object with what its fields need, as a scene of its own registered at build index 100 and up.
+// object with what its fields need (and the main camera), as a scene of its own registered at build
+// index 100 and up.
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -33,7 +34,7 @@ namespace Example
                 return;
             }
             int index = 100 + builders.Keys.ToList().IndexOf(className);
-            Engine.RegisterScene(index, builders[className]);
+            Engine.RegisterScene(index, () => { Kit.Camera(); builders[className](); });
             Engine.LoadScene(index);
         }
 
@@ -50,7 +51,6 @@ namespace Example
         /// <summary>The bird at the origin, a Bonus coin and a Rock ahead on its line.</summary>
         static void Bird()
         {
-            Kit.Camera();
             Box(Kit.Obj("Bird")).AddComponent<BirdController>();
             Box(Kit.Obj("Coin", null, 10, 0, "Bonus"));
             Box(Kit.Obj("Rock", null, 20, 0, "Rock"));
@@ -59,7 +59,6 @@ namespace Example
         /// <summary>The bird at its starting height 10, a Bonus coin and a Rock ahead on its line.</summary>
         static void Bird2()
         {
-            Kit.Camera();
             Box(Kit.Obj("Bird", null, 0, 10)).AddComponent<BirdController2>().healthText = Label("HealthText");
             Box(Kit.Obj("Coin", null, 30, 10, "Bonus"));
             Box(Kit.Obj("Rock", null, 60, 10, "Rock"));
@@ -68,7 +67,6 @@ namespace Example
         /// <summary>The bird falls onto solid ground (with its "ground" trigger); a row of 100 rocks lies ahead.</summary>
         static void Bird3()
         {
-            Kit.Camera();
             GameObject bird = Box(Kit.Obj("Bird"), true);
             bird.AddComponent<Rigidbody2D>();
             BirdController3 controller = bird.AddComponent<BirdController3>();
@@ -82,20 +80,17 @@ namespace Example
 
         static void Hero()
         {
-            Kit.Camera();
             Kit.Obj("Hero").AddComponent<HeroController>();
         }
 
         static void Floor()
         {
-            Kit.Camera();
             Kit.Obj("Floor", null, 0, -1.65f).AddComponent<FloorController>();
         }
 
         /// <summary>The reference point resting on solid ground.</summary>
         static void ReferencePoint()
         {
-            Kit.Camera();
             GameObject point = Box(Kit.Obj("ReferencePoint"), true);
             point.AddComponent<Rigidbody2D>();
             point.AddComponent<ReferencePointController>();
@@ -104,7 +99,6 @@ namespace Example
 
         static void ReferenceObject()
         {
-            Kit.Camera();
             Kit.Obj("ReferenceObject").AddComponent<ReferenceObject>();
         }
 
@@ -112,7 +106,6 @@ namespace Example
         /// over 30 coins of the 120 a level counts.</summary>
         static void SimplePlatform()
         {
-            Kit.Camera();
             Prime31.ChooseSongManager2.totalCoins = 120;
             GameObject target = Kit.Obj("Target");
             Rigidbody2D targetBody = target.AddComponent<Rigidbody2D>();
@@ -131,7 +124,6 @@ namespace Example
         /// <summary>Four buttons 300 apart on a panel left off-centre at -400; the centre at 0.</summary>
         static void SrollRect()
         {
-            Kit.Camera();
             Transform canvas = Kit.UI("Canvas").transform;
             RectTransform panel = (RectTransform)Kit.UI("ScrollPanel", canvas, -400, 50).transform;
             SrollRectController controller = Kit.UI("ScrollRect", canvas).AddComponent<SrollRectController>();
