@@ -2,10 +2,7 @@
 // tests write themselves.
 using System;
 using System.Collections.Generic;
-using System.IO;
 using System.Linq;
-using Example;
-using NAudio.Wave;
 using Prime31;
 using UnityEngine;
 using UnityEngine.UI;
@@ -16,31 +13,21 @@ namespace Tests
     public class LevelTests
     {
         static readonly float[] Lanes = { -13, -3, 6, 13 };
-        static readonly string Songs = Directory.CreateDirectory(Path.Combine(Path.GetTempPath(), "level-tests")).FullName;
-
-        /// <summary>A WAV of 15 beats (0.1 s tones, 0.2 s apart, from 0.5 s), then silence to 6 s; or 2 s of silence.</summary>
-        static string Wav(string name, bool beats = true)
+        /// <summary>A song of 15 beats (0.1 s tones, 0.2 s apart, from 0.5 s), then silence to 6 s; or 2 s of silence.</summary>
+        static float[] Song(bool beats = true)
         {
-            const int rate = 22050;
+            const int rate = Game.Rate;
             float[] data = new float[(beats ? 6 : 2) * rate];
             for (int beat = 0; beats && beat < 15; beat++)
                 for (int i = 0; i < rate / 10; i++) data[(int)((0.5f + 0.2f * beat) * rate) + i] = 0.8f * (float)Math.Sin(2 * Math.PI * 440 * i / rate);
-            string path = Path.Combine(Songs, name + ".wav");
-            using (var writer = new WaveFileWriter(path, WaveFormat.CreateIeeeFloatWaveFormat(rate, 1))) writer.WriteSamples(data, 0, data.Length);
-            return path;
+            return data;
         }
 
         /// <summary>Starts a fixed level with its song LevelN.wav in the songs folder.</summary>
         static void Level(int scene, bool beats, params (string, int)[] prefs)
         {
-            Wav("Level" + scene, beats);
-            Game.Start(scene.ToString(), prefs);
-            Host.SongsFolder = Songs;
-            Engine.LoadScene(scene);
+            Game.StartLevel(scene, Song(beats), prefs);
         }
-
-        static string Text(string name) { return Game.Find(name).GetComponent<Text>().text; }
-        static AudioSource Source(string name) { return Game.Find(name).GetComponent<AudioSource>(); }
 
         /// <summary>Plays frame by frame; every clone active at some frame, by name and position.</summary>
         static HashSet<(string name, float x, float y)> Watch(float seconds)
@@ -65,14 +52,14 @@ namespace Tests
         {
             Game.Start("8", ("LEVEL_8", 2), ("OnScreenButtons", 0));
             Game.Run(0.5f);
-            Assert.Equal("Try: 3", Text("TriesText"));
+            Assert.Equal("Try: 3", Game.Text("TriesText"));
             Assert.Null(Game.Find("ButtonUp"));
             Assert.Null(Game.Find("ButtonDown"));
             Assert.Contains(Engine.Objects, g => g.name == "Wolf_Enemy(Clone)");
             Assert.DoesNotContain(Engine.Objects, g => g.name.EndsWith("(Clone)") && (g.name.Contains("ICE") || g.name.Contains("Desert") || g.name.Contains("Jungle")));
             foreach (string shown in new[] { "PLEASE WAIT...", "3", "2", "1", "GO" })
             {
-                Assert.Equal(shown, Text("CountDownText"));
+                Assert.Equal(shown, Game.Text("CountDownText"));
                 Game.Run(shown == "PLEASE WAIT..." ? 2 : 1);
             }
             Assert.False(Game.Find("CountDownText").GetComponent<Text>().enabled);
@@ -82,14 +69,14 @@ namespace Tests
             Game.Start("1");
             UnityEngine.Random.InitState(3);
             Game.Run(2);
-            Assert.StartsWith("Winter has come.", Text("FirstLevelText"));
-            Assert.Contains(Source("Song").OneShots, s => s.clip.name == "typewriter2");
+            Assert.StartsWith("Winter has come.", Game.Text("FirstLevelText"));
+            Assert.Contains(Game.Source("Song").OneShots, s => s.clip.name == "typewriter2");
             Game.Do("click SkipButton");
             Game.Run(0.2f);
-            Assert.EndsWith("Your journey begins!", Text("FirstLevelText"));
+            Assert.EndsWith("Your journey begins!", Game.Text("FirstLevelText"));
             Assert.Null(Game.Find("SkipButton"));
             Game.Run(1);
-            Assert.Equal("PLEASE WAIT...", Text("CountDownText"));
+            Assert.Equal("PLEASE WAIT...", Game.Text("CountDownText"));
         }
 
         [Fact]
@@ -111,7 +98,7 @@ namespace Tests
             Game.Start("25", ("LevelOfDifficulty", 4));
             ChooseSongManager2.totalCoins = 0;
             Game.Run(0.5f);
-            AndroidJavaObject.PickedFile = Wav("beats");
+            AndroidJavaObject.PickedFile = Game.Wav("beats", Song());
             Game.Do("click OpenMediaPickerButton");
             var seen = Watch(9);
             var placed = Placements(seen);
@@ -155,18 +142,18 @@ namespace Tests
         {
             Game.Start("27");
             Game.Run(0.5f);
-            Assert.Equal("CHOOSE YOUR SONG", Text("CountDownText"));
-            AndroidJavaObject.PickedFile = Wav("My Song");
+            Assert.Equal("CHOOSE YOUR SONG", Game.Text("CountDownText"));
+            AndroidJavaObject.PickedFile = Game.Wav("My Song", Song());
             Game.Do("click OpenMediaPickerButton");
             Game.Run(0.1f);
-            Assert.Equal("PLEASE WAIT...", Text("CountDownText"));
+            Assert.Equal("PLEASE WAIT...", Game.Text("CountDownText"));
             Assert.Equal("My Song", PlayerPrefs.GetString("CHOSEN_SONG"));
             Game.Run(2);
-            Assert.Equal("3", Text("CountDownText"));
-            Assert.True(Source("AnalysedSong").isPlaying);
+            Assert.Equal("3", Game.Text("CountDownText"));
+            Assert.True(Game.Source("AnalysedSong").isPlaying);
             Game.Run(3);
-            Assert.Equal("GO", Text("CountDownText"));
-            Assert.True(Source("Song").isPlaying);
+            Assert.Equal("GO", Game.Text("CountDownText"));
+            Assert.True(Game.Source("Song").isPlaying);
         }
 
         [Fact]

@@ -18,17 +18,10 @@ namespace Tests
         {
             Game.Start("0", prefs);
             Game.Run(10);
-            if (button != null) Click(button, 3);
-        }
-
-        static void Click(string name, float seconds)
-        {
-            Assert.Equal("", Game.Do("click " + name));
-            Game.Run(seconds);
+            if (button != null) Game.Click(button, 3);
         }
 
         static T Get<T>(string name) { return Game.Find(name).GetComponent<T>(); }
-        static bool Shown(string name) { return Game.Find(name) != null; }
         static float Alpha(string character) { return Get<SkeletonAnimation>(character).skeleton.a; }
 
         [Fact]
@@ -39,7 +32,7 @@ namespace Tests
             Assert.Equal("INTRO", Get<SkeletonAnimation>("Background").AnimationName);
             Game.Run(6);
             Assert.Equal("MENU_1", Get<SkeletonAnimation>("Background").AnimationName);
-            Assert.True(Shown("PlayButton") && !Shown("OptionButton"));
+            Assert.True(Game.Shown("PlayButton") && !Game.Shown("OptionButton"));
             Assert.False(Get<Button>("PlayButton").interactable);
             Game.Run(3);
             Assert.All(MenuButtons, b => Assert.True(Get<Button>(b).interactable));
@@ -57,16 +50,16 @@ namespace Tests
             foreach (string button in new[] { "PlayButton", "PlayWithYourMusic" })
             {
                 Menu(null);
-                Click(button, 0);
+                Game.Click(button, 0);
                 var faded = new List<string>();
                 for (int frame = 0; frame < 180; frame++)
                 {
                     Game.Run(1 / 60f);
-                    faded.AddRange(MenuButtons.Where(b => !faded.Contains(b) && (!Shown(b) || Get<Animator>(b).CurrentState == "Reverse")));
+                    faded.AddRange(MenuButtons.Where(b => !faded.Contains(b) && (!Game.Shown(b) || Get<Animator>(b).CurrentState == "Reverse")));
                 }
                 Assert.Equal(MenuButtons, faded);
-                Assert.True(MenuButtons.Take(4).All(b => !Shown(b)));
-                Assert.True(Shown("CharSelectMenu") && Shown("ContinueButton") && Shown("MenuButton") && Shown("charLabel"));
+                Assert.True(MenuButtons.Take(4).All(b => !Game.Shown(b)));
+                Assert.True(Game.Shown("CharSelectMenu") && Game.Shown("ContinueButton") && Game.Shown("MenuButton") && Game.Shown("charLabel"));
             }
         }
 
@@ -75,19 +68,19 @@ namespace Tests
         {
             Menu("PlayButton");
             Assert.Equal(new[] { 1f, 0.5f, 0f }, new[] { Alpha("pelecan_skeleton"), Alpha("stork_skeleton"), Alpha("swallow_skeleton") });
-            Click("NextCharacter", 1);
+            Game.Click("NextCharacter", 1);
             Assert.Equal(0f, Game.Find("stork_skeleton").transform.position.x, 1);
             Assert.Equal(new[] { 0.5f, 0.5f, 0.5f, 0f }, new[] { Alpha("pelecan_skeleton"), Alpha("stork_skeleton"), Alpha("swallow_skeleton"), Alpha("crane_skeleton") });
             Assert.Equal(1f, Get<SkeletonAnimation>("stork_skeleton").timeScale);
-            Click("ContinueButton", 1);
-            Assert.True(Shown("FeaturePopUp"));
+            Game.Click("ContinueButton", 1);
+            Assert.True(Game.Shown("FeaturePopUp"));
             Assert.Equal(0f, Get<SkeletonAnimation>("stork_skeleton").timeScale);
-            Click("CloseButton", 1);
-            Click("PreviousCharacter", 1);
+            Game.Click("CloseButton", 1);
+            Game.Click("PreviousCharacter", 1);
             Assert.Equal(0f, Game.Find("pelecan_skeleton").transform.position.x, 1);
 
             Menu("PlayButton", ("CHARACTERS_UNLOCKED", 1));
-            Click("NextCharacter", 1);
+            Game.Click("NextCharacter", 1);
             Assert.Equal(1f, Alpha("stork_skeleton"));
         }
 
@@ -95,23 +88,23 @@ namespace Tests
         public void ContinueOnACharacterOpensWorldsOrTheUnlockPopUp()
         {
             Menu("PlayButton");
-            Click("NextCharacter", 1);
-            Click("ContinueButton", 1);
-            Assert.True(Shown("FeaturePopUp") && !Shown("Panel"));
-            Click("BuyButton", 0);
-            Click("CloseButton", 1);
-            Assert.False(Shown("FeaturePopUp"));
+            Game.Click("NextCharacter", 1);
+            Game.Click("ContinueButton", 1);
+            Assert.True(Game.Shown("FeaturePopUp") && !Game.Shown("Panel"));
+            Game.Click("BuyButton", 0);
+            Game.Click("CloseButton", 1);
+            Assert.False(Game.Shown("FeaturePopUp"));
             Assert.Equal(0, PlayerPrefs.GetInt("CHARACTERS_UNLOCKED"));
-            Click("PreviousCharacter", 1);
-            Click("ContinueButton", 2);
-            Assert.True(Shown("Panel") && Shown("WorldNumLbl") && !Shown("CharSelectMenu"));
+            Game.Click("PreviousCharacter", 1);
+            Game.Click("ContinueButton", 2);
+            Assert.True(Game.Shown("Panel") && Game.Shown("WorldNumLbl") && !Game.Shown("CharSelectMenu"));
             Assert.Equal(0, PlayerPrefs.GetInt("USER_CHOICE", -1));
 
             Menu("PlayButton", ("CHARACTERS_UNLOCKED", 1));
-            Click("NextCharacter", 1);
-            Click("NextCharacter", 1);
-            Click("ContinueButton", 2);
-            Assert.True(Shown("Panel"));
+            Game.Click("NextCharacter", 1);
+            Game.Click("NextCharacter", 1);
+            Game.Click("ContinueButton", 2);
+            Assert.True(Game.Shown("Panel"));
             Assert.Equal(2, PlayerPrefs.GetInt("USER_CHOICE"));
         }
 
@@ -119,18 +112,18 @@ namespace Tests
         public void WorldCarouselSnapsAndIsNotClickableInYourMusicMode()
         {
             Menu("PlayButton");
-            Click("ContinueButton", 2);
-            Click("NextWorld", 1);
+            Game.Click("ContinueButton", 2);
+            Game.Click("NextWorld", 1);
             Assert.Equal(0f, Game.Find("ForestWld").transform.position.x, 1);
             Assert.True(Get<Button>("ForestWld").interactable && !Get<Button>("FrozenWld").interactable);
             Assert.Equal(new[] { 0.4f, 1f, 0.4f }, new[] { "FrozenWld", "ForestWld", "DesertWld" }.Select(w => Get<Button>(w).image.color.a));
-            Assert.False(Shown("JungleWld") || Shown("ActiveWorld2"));
-            Assert.True(Shown("ActiveWorld1") && Shown("ActiveWorld3") && Shown("ActiveWorld4"));
-            Click("PreviousWorld", 1);
-            Assert.True(Get<Button>("FrozenWld").interactable && !Shown("DesertWld"));
+            Assert.False(Game.Shown("JungleWld") || Game.Shown("ActiveWorld2"));
+            Assert.True(Game.Shown("ActiveWorld1") && Game.Shown("ActiveWorld3") && Game.Shown("ActiveWorld4"));
+            Game.Click("PreviousWorld", 1);
+            Assert.True(Get<Button>("FrozenWld").interactable && !Game.Shown("DesertWld"));
 
             Menu("PlayWithYourMusic");
-            Click("ContinueButton", 2);
+            Game.Click("ContinueButton", 2);
             Assert.Equal("no clickable button FrozenWld", Game.Do("click FrozenWld"));
         }
 
@@ -138,11 +131,11 @@ namespace Tests
         public void ContinueOnAWorldOpensItsLevelsOrLoadsYourMusicLevel()
         {
             Menu("PlayButton", ("MAX_LEVEL", 8), ("LEVEL7_PASSED", 1), ("LEVEL8_PASSED", 3));
-            Click("ContinueButton", 2);
-            Click("NextWorld", 1);
-            Click("ContinueButton", 2);
+            Game.Click("ContinueButton", 2);
+            Game.Click("NextWorld", 1);
+            Game.Click("ContinueButton", 2);
             Assert.Equal(1, PlayerPrefs.GetInt("WORLD_CHOICE"));
-            Assert.True(Shown("LvlSelectPanel") && !Shown("Panel"));
+            Assert.True(Game.Shown("LvlSelectPanel") && !Game.Shown("Panel"));
             Button[] levels = Enumerable.Range(1, 6).Select(i => Get<Button>("Level" + i)).ToArray();
             Assert.Equal(new[] { "7", "8", "9", "10", "11", "12" }, levels.Select(b => b.transform.FindChild("Text").GetComponent<Text>().text));
             Assert.Equal(new[] { true, true, true, false, false, false }, levels.Select(b => b.enabled));
@@ -150,12 +143,12 @@ namespace Tests
             Assert.Equal(new[] { "fr_1", "fr_3", "fr_0" }, levels.Take(3).Select(b => b.image.overrideSprite.name));
 
             Menu("PlayWithYourMusic");
-            Click("ContinueButton", 2);
-            Click("NextWorld", 1);
-            Click("NextWorld", 1);
-            Click("ContinueButton", 1);
+            Game.Click("ContinueButton", 2);
+            Game.Click("NextWorld", 1);
+            Game.Click("NextWorld", 1);
+            Game.Click("ContinueButton", 1);
             Assert.Equal(2, PlayerPrefs.GetInt("WORLD_CHOICE"));
-            Assert.True(Shown("LoadingDesert") && Shown("LoadingText"));
+            Assert.True(Game.Shown("LoadingDesert") && Game.Shown("LoadingText"));
             Game.Run(2);
             Assert.Equal(0, Application.loadedLevel);
             Game.Run(1.1f);
@@ -166,17 +159,17 @@ namespace Tests
         public void ContinueOrALevelButtonLoadsThatLevel()
         {
             Menu("PlayButton");
-            Click("ContinueButton", 2);
-            Click("ContinueButton", 2);
-            Click("ContinueButton", 3.1f);
+            Game.Click("ContinueButton", 2);
+            Game.Click("ContinueButton", 2);
+            Game.Click("ContinueButton", 3.1f);
             Assert.Equal(1, Application.loadedLevel);
 
             Menu("PlayButton", ("MAX_LEVEL", 7));
-            Click("ContinueButton", 2);
-            Click("NextWorld", 1);
-            Click("ContinueButton", 2);
-            Click("Level2", 2);
-            Assert.True(Shown("LoadingForest"));
+            Game.Click("ContinueButton", 2);
+            Game.Click("NextWorld", 1);
+            Game.Click("ContinueButton", 2);
+            Game.Click("Level2", 2);
+            Assert.True(Game.Shown("LoadingForest"));
             Game.Run(1.1f);
             Assert.Equal(8, Application.loadedLevel);
         }
@@ -185,42 +178,42 @@ namespace Tests
         public void BackMainMenuAndEscapeReturnToThePreviousScreen()
         {
             Menu("PlayButton");
-            Click("ContinueButton", 2);
-            Click("ContinueButton", 2);
-            Click("BackButton", 2);
-            Assert.True(Shown("Panel") && !Shown("LvlSelectPanel"));
-            Click("BackButton", 2);
-            Assert.True(Shown("CharSelectMenu") && !Shown("Panel"));
-            Click("MenuButton", 4);
+            Game.Click("ContinueButton", 2);
+            Game.Click("ContinueButton", 2);
+            Game.Click("BackButton", 2);
+            Assert.True(Game.Shown("Panel") && !Game.Shown("LvlSelectPanel"));
+            Game.Click("BackButton", 2);
+            Assert.True(Game.Shown("CharSelectMenu") && !Game.Shown("Panel"));
+            Game.Click("MenuButton", 4);
             Assert.All(MenuButtons, b => Assert.True(Get<Button>(b).interactable));
 
-            Click("OptionButton", 3);
-            Click("CloseWebViewButton", 1);
-            Click("AboutButton", 1.2f);
-            Assert.True(Shown("AboutPanel") && !Shown("OptionMenu"));
-            Click("BackButton", 1.2f);
-            Assert.True(Shown("OptionMenu") && !Shown("AboutPanel"));
-            Click("BackButton", 3.5f);
-            Assert.True(Shown("OptionButton") && !Shown("OptionMenu"));
-            Click("LeaderboardButton", 3);
-            Click("BackButton", 3.5f);
-            Assert.True(Shown("OptionButton") && !Shown("LdrPanel"));
+            Game.Click("OptionButton", 3);
+            Game.Click("CloseWebViewButton", 1);
+            Game.Click("AboutButton", 1.2f);
+            Assert.True(Game.Shown("AboutPanel") && !Game.Shown("OptionMenu"));
+            Game.Click("BackButton", 1.2f);
+            Assert.True(Game.Shown("OptionMenu") && !Game.Shown("AboutPanel"));
+            Game.Click("BackButton", 3.5f);
+            Assert.True(Game.Shown("OptionButton") && !Game.Shown("OptionMenu"));
+            Game.Click("LeaderboardButton", 3);
+            Game.Click("BackButton", 3.5f);
+            Assert.True(Game.Shown("OptionButton") && !Game.Shown("LdrPanel"));
 
-            Click("PlayButton", 3);
-            Click("ContinueButton", 2);
+            Game.Click("PlayButton", 3);
+            Game.Click("ContinueButton", 2);
             Game.Do("key Escape");
             Game.Run(2);
-            Assert.True(Shown("CharSelectMenu") && !Shown("Panel"));
+            Assert.True(Game.Shown("CharSelectMenu") && !Game.Shown("Panel"));
             Game.Do("key Escape");
             Game.Run(4);
-            Assert.True(Shown("OptionButton") && !Shown("CharSelectMenu"));
+            Assert.True(Game.Shown("OptionButton") && !Game.Shown("CharSelectMenu"));
         }
 
         [Fact]
         public void OptionsSaveVolumeAndOnScreenButtons()
         {
             Menu("OptionButton");
-            Click("CloseWebViewButton", 1);
+            Game.Click("CloseWebViewButton", 1);
             Assert.Equal("", Game.Do("slide VolumeVal 75"));
             Assert.Equal("", Game.Do("toggle OnScreenBtns"));
             Game.Run(0.1f);
@@ -251,12 +244,12 @@ namespace Tests
             var output = new StringWriter();
             Debug.Output = output;
             Game.Run(10);
-            Click("PlayWithYourMusic", 3);
-            Click("ContinueButton", 2);
-            Click("ContinueButton", 1);
+            Game.Click("PlayWithYourMusic", 3);
+            Game.Click("ContinueButton", 2);
+            Game.Click("ContinueButton", 1);
             Menu(null);
             Debug.Output = output;
-            Click("LeaderboardButton", 0);
+            Game.Click("LeaderboardButton", 0);
             string log = output.ToString();
             Assert.Contains("Analytics: session started", log);
             Assert.Contains("Analytics: screen Main Menu", log);

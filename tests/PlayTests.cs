@@ -1,10 +1,7 @@
 // Playing a level (scenes 1-28): the hero, pause and mute, leaving a level, the scenery and
 // obstacles, and the level's Facebook button, through the example's level scenes and commands.
-using Example;
 using Facebook.Unity;
-using NAudio.Wave;
 using Prime31;
-using System.IO;
 using System.Linq;
 using UnityEngine;
 using UnityEngine.UI;
@@ -14,28 +11,13 @@ namespace Tests
 {
     public class PlayTests
     {
-        static readonly string Songs = Directory.CreateDirectory(Path.Combine(Path.GetTempPath(), "play-tests")).FullName;
-
-        /// <summary>A second of silence, named name.wav in the songs folder.</summary>
-        static string Silence(string name)
-        {
-            string path = Path.Combine(Songs, name + ".wav");
-            using (var writer = new WaveFileWriter(path, WaveFormat.CreateIeeeFloatWaveFormat(22050, 1))) writer.WriteSamples(new float[22050], 0, 22050);
-            return path;
-        }
-
         /// <summary>Starts a fixed level whose song is a second of silence, so it is won soon after GO.</summary>
         static void ShortLevel(int scene, params (string, int)[] prefs)
         {
-            Silence("Level" + scene);
-            Game.Start(scene.ToString(), prefs);
-            Host.SongsFolder = Songs;
-            Engine.LoadScene(scene);
+            Game.StartLevel(scene, new float[Game.Rate], prefs);
         }
 
         static Transform Hero { get { return Game.Find("Hero").transform; } }
-        static string Text(string name) { return Game.Find(name).GetComponent<Text>().text; }
-        static AudioSource Source(string name) { return Game.Find(name).GetComponent<AudioSource>(); }
         static ChooseSongManager2 Manager { get { return Game.Find("SongManager").GetComponent<ChooseSongManager2>(); } }
 
         /// <summary>A copy of one of the scene's prefabs at (x, y).</summary>
@@ -98,13 +80,13 @@ namespace Tests
 
             GameObject coin = Ahead(Manager.cube2, 6);
             Game.Run(0.3f);
-            Assert.Equal("Collected Coins: 1", Text("CoinsText"));
+            Assert.Equal("Collected Coins: 1", Game.Text("CoinsText"));
             Assert.True(coin == null);
             Ahead(Manager.L1_ICE, 6);
             Game.Run(0.3f);
-            Assert.Equal("GAME OVER\nSCORE:1", Text("GameOverText"));
+            Assert.Equal("GAME OVER\nSCORE:1", Game.Text("GameOverText"));
             Assert.Equal(0, Time.timeScale);
-            Assert.False(Source("Song").isPlaying || Source("AnalysedSong").isPlaying);
+            Assert.False(Game.Source("Song").isPlaying || Game.Source("AnalysedSong").isPlaying);
         }
 
         [Fact]
@@ -138,7 +120,7 @@ namespace Tests
 
             Do("click PauseButton");
             Assert.Equal(0, Time.timeScale);
-            Assert.False(Source("Song").isPlaying || Source("AnalysedSong").isPlaying);
+            Assert.False(Game.Source("Song").isPlaying || Game.Source("AnalysedSong").isPlaying);
             Assert.True(Game.Find("ResumeButton").GetComponent<Button>().interactable);
             Assert.Null(Game.Find("GameUI"));
             float x = Hero.position.x;
@@ -147,13 +129,13 @@ namespace Tests
             Game.Run(1);
             Assert.Equal((x, layer, offset), (Hero.position.x, far.localPosition.x, sky.mainTextureOffset.x));
             Do("click MuteButton");
-            Assert.True(Source("Song").mute);
+            Assert.True(Game.Source("Song").mute);
             Do("click MuteButton");
-            Assert.False(Source("Song").mute);
+            Assert.False(Game.Source("Song").mute);
 
             Do("click ResumeButton", 0.5f);
             Assert.Equal(1, Time.timeScale);
-            Assert.True(Source("Song").isPlaying && Source("AnalysedSong").isPlaying);
+            Assert.True(Game.Source("Song").isPlaying && Game.Source("AnalysedSong").isPlaying);
             Assert.True(Hero.position.x > x && far.localPosition.x < layer && sky.mainTextureOffset.x > offset);
             Assert.NotNull(Game.Find("PauseButton"));
 
@@ -163,7 +145,7 @@ namespace Tests
             Do("click PauseButton");
             Assert.False(Game.Find("ResumeButton").GetComponent<Button>().interactable);
             Manager.ResumeMenuButtonPressed();
-            Assert.False(Source("Song").isPlaying);
+            Assert.False(Game.Source("Song").isPlaying);
             ShortLevel(3);
             Game.Run(7);
             Do("click PauseButton");
@@ -180,7 +162,7 @@ namespace Tests
             Assert.NotNull(Game.Find("GameOverText"));
             Do("click PauseButton");
             Do("click RestartButton");
-            Assert.Equal("Try: 2", Text("TriesText"));
+            Assert.Equal("Try: 2", Game.Text("TriesText"));
             Assert.Equal(1, Time.timeScale);
             Assert.False(ChooseSongManager2.gameover || HeroController2Buttons.gameover || HeroController2Buttons.pause);
             Game.Run(7);
@@ -221,7 +203,7 @@ namespace Tests
 
             Game.Start("27", ("TOTAL_SCORE", 40), ("27_SCORE", 12));
             Game.Run(0.1f);
-            AndroidJavaObject.PickedFile = Silence("My Song");
+            AndroidJavaObject.PickedFile = Game.Wav("My Song", new float[Game.Rate]);
             Do("click OpenMediaPickerButton", 7);
             Do("click FacebookButton");
             Do("click FacebookButton");

@@ -1,7 +1,6 @@
 using System.IO;
 using Spine;
 using UnityEngine;
-using UnityEngine.UI;
 using Xunit;
 
 namespace Tests
@@ -9,7 +8,6 @@ namespace Tests
     public class ScriptTests
     {
         static Vector3 At(string name) { return Game.Find(name).transform.position; }
-        static string Text(string name) { return Game.Find(name).GetComponent<Text>().text; }
 
         [Fact]
         public void BirdWaitsThenFliesTowardThePointerAndTakesTheBonus()
@@ -35,14 +33,14 @@ namespace Tests
         {
             Game.Start("BirdController2");
             Game.Run(3.6f);
-            Assert.Equal("Health: 99%", Text("HealthText"));
+            Assert.Equal("Health: 99%", Game.Text("HealthText"));
             Game.Run(0.3f);
             Assert.Null(Game.Find("Coin"));
-            Assert.Equal("Health: 100%", Text("HealthText"));
+            Assert.Equal("Health: 100%", Game.Text("HealthText"));
             Game.Run(0.8f);
-            Assert.Equal("Health: 48%", Text("HealthText"));
+            Assert.Equal("Health: 48%", Game.Text("HealthText"));
             Game.Run(30);
-            Assert.Equal("Game Over", Text("HealthText"));
+            Assert.Equal("Game Over", Game.Text("HealthText"));
         }
 
         [Fact]
@@ -53,9 +51,9 @@ namespace Tests
             Assert.Equal(new Vector3(0, -1.5f, 0), At("Bird"));
             Game.Run(1);
             Assert.InRange(At("Bird").x, 43.5f, 45);
-            Assert.InRange(int.Parse(Text("Text")), 92, 93);
+            Assert.InRange(int.Parse(Game.Text("Text")), 92, 93);
             Game.Run(5);
-            Assert.Equal("Game Over!", Text("Text"));
+            Assert.Equal("Game Over!", Game.Text("Text"));
 
             var log = new StringWriter();
             Debug.Output = log;
@@ -105,7 +103,7 @@ namespace Tests
         {
             Game.Start("SimplePlatformController");
             Game.Run(4);
-            Assert.Equal("25", Text("CoinsText"));
+            Assert.Equal("25", Game.Text("CoinsText"));
             Assert.Null(Game.Find("Coin"));
             Assert.InRange(At("Player").x - At("Target").x, -0.3f, 0.3f);
             Game.Do("mouse 640 720");

@@ -23,13 +23,6 @@ namespace Tests
             return output;
         }
 
-        static void Click(string name, float seconds)
-        {
-            Assert.Equal("", Game.Do("click " + name));
-            Game.Run(seconds);
-        }
-
-        static bool Shown(string name) { return Game.Find(name) != null; }
         static string Label(string row) { return Game.Find(row).transform.FindChild("Text").GetComponent<Text>().text; }
         static string[] Row(int slot) { return new[] { Label("RankButton" + slot), Label("ScoreButton" + slot), Label("NameButton" + slot) }; }
 
@@ -37,11 +30,11 @@ namespace Tests
         public void LeaderboardSignsInAndShowsTheTopTen()
         {
             StringWriter output = Menu();
-            Click("LeaderboardButton", 3);
-            Assert.True(Shown("LdrPanel") && !Shown("NO_INTERNET"));
+            Game.Click("LeaderboardButton", 3);
+            Assert.True(Game.Shown("LdrPanel") && !Game.Shown("NO_INTERNET"));
             Assert.Equal(new[] { "#1", "1000", "Player0" }, Row(1));
             Assert.Equal(new[] { "#10", "550", "Player9" }, Row(10));
-            Assert.False(Shown("RankButton11"));
+            Assert.False(Game.Shown("RankButton11"));
             Assert.Contains("Ads: interstitial " + HeroController2Buttons.AndroidAdUnitId + " shown", output.ToString());
         }
 
@@ -51,20 +44,20 @@ namespace Tests
             StringWriter output = Menu();
             Controller.SubmitScore(500);
             PlayGamesPlatform.Offline = true;
-            Click("LeaderboardButton", 3);
-            Assert.True(Shown("NO_INTERNET") && !Shown("RankButton1"));
+            Game.Click("LeaderboardButton", 3);
+            Assert.True(Game.Shown("NO_INTERNET") && !Game.Shown("RankButton1"));
 
             PlayGamesPlatform.Offline = false;
-            Click("BackButton", 3.5f);
-            Click("LeaderboardButton", 3);
-            Assert.True(!Shown("NO_INTERNET") && Shown("RankButton1") && !Shown("RankButton11"));
+            Game.Click("BackButton", 3.5f);
+            Game.Click("LeaderboardButton", 3);
+            Assert.True(!Game.Shown("NO_INTERNET") && Game.Shown("RankButton1") && !Game.Shown("RankButton11"));
 
             Controller.SubmitScore(0);
             Controller.SubmitScore(460);
             Game.Run(0.1f);
             Assert.Equal(new[] { "PlayGames: report score 460 to YOUR_LEADERBOARD_ID" }, output.ToString().Split('\n').Where(l => l.Contains("report score")));
-            Click("BackButton", 3.5f);
-            Click("LeaderboardButton", 3);
+            Game.Click("BackButton", 3.5f);
+            Game.Click("LeaderboardButton", 3);
             Assert.Equal(new[] { "#10", "550", "Player9" }, Row(10));
             Assert.Equal(new[] { "#12", "460", PlayGamesPlatform.LocalUserName }, Row(11));
         }
@@ -73,21 +66,21 @@ namespace Tests
         public void OptionButtonShowsTheAdThenOptionsAndTheAboutPages()
         {
             StringWriter output = Menu();
-            Click("OptionButton", 3);
+            Game.Click("OptionButton", 3);
             UniWebView webView = Game.Find("Controller").GetComponent<UniWebView>();
-            Assert.True(webView.Shown && Shown("CloseWebViewButton") && !Shown("OptionMenu"));
-            Click("CloseWebViewButton", 1);
-            Assert.True(!webView.Shown && Shown("OptionMenu") && Shown("BackButton"));
-            Click("WebsiteButton", 0);
+            Assert.True(webView.Shown && Game.Shown("CloseWebViewButton") && !Game.Shown("OptionMenu"));
+            Game.Click("CloseWebViewButton", 1);
+            Assert.True(!webView.Shown && Game.Shown("OptionMenu") && Game.Shown("BackButton"));
+            Game.Click("WebsiteButton", 0);
             Assert.Contains("Application.OpenURL https://www.studio.example/", output.ToString());
 
-            Click("AboutButton", 1.2f);
-            Click("NextPage", 1);
-            Assert.True(Shown("AboutPage2") && !Shown("AboutPage1"));
-            Click("PreviousPage", 1);
-            Assert.True(Shown("AboutPage1") && !Shown("AboutPage2"));
+            Game.Click("AboutButton", 1.2f);
+            Game.Click("NextPage", 1);
+            Assert.True(Game.Shown("AboutPage2") && !Game.Shown("AboutPage1"));
+            Game.Click("PreviousPage", 1);
+            Assert.True(Game.Shown("AboutPage1") && !Game.Shown("AboutPage2"));
             foreach (string command in new[] { "mouse 900 360", "run 0.1", "mouse 500 360", "run 0.1", "unmouse", "run 1" }) Game.Do(command);
-            Assert.True(Shown("AboutPage2"));
+            Assert.True(Game.Shown("AboutPage2"));
             Assert.Equal(-700f, Game.Find("AboutScrollView").GetComponent<RectTransform>().anchoredPosition.x, 0);
         }
 
@@ -95,15 +88,15 @@ namespace Tests
         public void FacebookButtonLogsInThenSharesTheTotalScore()
         {
             StringWriter output = Menu(("TOTAL_SCORE", 120));
-            Click("FacebookButton", 0);
+            Game.Click("FacebookButton", 0);
             Assert.True(FB.IsLoggedIn && FB.Shares.Count == 0);
-            Click("FacebookButton", 0);
+            Game.Click("FacebookButton", 0);
             Assert.Equal(("Fly Me To The South", "My Total Score is: 120"), FB.Shares.Single());
             Assert.Contains("Success Response:\n{\"id\":\"post1\"}", output.ToString());
 
             Menu();
-            Click("FacebookButton", 0);
-            Click("FacebookButton", 0);
+            Game.Click("FacebookButton", 0);
+            Game.Click("FacebookButton", 0);
             Assert.Equal("", FB.Shares.Single().caption);
         }
     }
