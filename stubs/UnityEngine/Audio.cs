@@ -60,7 +60,7 @@ namespace UnityEngine
         double scheduledAt = -1;
         bool playing, paused;
 
-        /// <summary>Every one-shot played, for the host's display (clip, volume).</summary>
+        /// <summary>Every one-shot played (clip, volume), so the sounds a script played can be checked.</summary>
         public readonly List<(AudioClip clip, float volume)> OneShots = new List<(AudioClip, float)>();
 
         public bool isPlaying { get { return playing && !paused && scheduledAt < 0; } }
@@ -68,12 +68,9 @@ namespace UnityEngine
         public void Play()
         {
             if (paused && playing) { paused = false; return; }
-            if (clip == null) return;
-            playing = true;
-            paused = false;
-            scheduledAt = -1;
-            position = 0;
+            PlayScheduled(-1);
         }
+        /// <summary>Plays the clip from its start once dspTime is reached (-1: at once).</summary>
         public void PlayScheduled(double dspTime)
         {
             if (clip == null) return;

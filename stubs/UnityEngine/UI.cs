@@ -87,5 +87,3 @@ namespace UnityEngine.UI
         }
     }
 }
-
-namespace UnityEngine.EventSystems { }
