@@ -57,17 +57,17 @@ namespace Example
 
         static float F(string s) { return float.Parse(s, CultureInfo.InvariantCulture); }
 
-        static T Find<T>(string name) where T : Component
+        /// <summary>The first component of that type (and usable, if asked) on an active object of that name.</summary>
+        static T Find<T>(string name, Func<T, bool> usable = null) where T : Component
         {
             return Engine.Objects.Where(g => g.activeInHierarchy && g.name == name)
-                .Select(g => g.GetComponent<T>()).FirstOrDefault(c => c != null);
+                .Select(g => g.GetComponent<T>()).FirstOrDefault(c => c != null && (usable == null || usable(c)));
         }
 
         /// <summary>Presses the active, enabled, interactable button of that name.</summary>
         public static string Click(string name)
         {
-            Button b = Engine.Objects.Where(g => g.activeInHierarchy && g.name == name)
-                .Select(g => g.GetComponent<Button>()).FirstOrDefault(c => c != null && c.enabled && c.interactable);
+            Button b = Find<Button>(name, c => c.enabled && c.interactable);
             if (b == null) return "no clickable button " + name;
             b.onClick.Invoke();
             return "";

@@ -38,7 +38,7 @@ namespace Example
         public static Button LabelledButton(string name, Transform parent, string label, Action onClick, float x = 0, float y = 0)
         {
             Button b = Button(name, parent, onClick, x, y);
-            Text(" Text", b.transform, label).gameObject.name = "Text";
+            Text("Text", b.transform, label);
             return b;
         }
 
