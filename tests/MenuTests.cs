@@ -78,6 +78,14 @@ namespace Tests
             Game.Click("CloseButton", 1);
             Game.Click("PreviousCharacter", 1);
             Assert.Equal(0f, Game.Find("pelecan_skeleton").transform.position.x, 1);
+            // A drag 140 to the left, let go nearer the next character: it snaps there.
+            Game.Do("mouse 640 360");
+            Game.Run(0.5f);
+            Game.Do("mouse 500 360");
+            Game.Run(0.5f);
+            Game.Do("unmouse");
+            Game.Run(1);
+            Assert.Equal(0f, Game.Find("stork_skeleton").transform.position.x, 1);
 
             Menu("PlayButton", ("CHARACTERS_UNLOCKED", 1));
             Game.Click("NextCharacter", 1);
@@ -96,6 +104,8 @@ namespace Tests
             Assert.False(Game.Shown("FeaturePopUp"));
             Assert.Equal(0, PlayerPrefs.GetInt("CHARACTERS_UNLOCKED"));
             Game.Click("PreviousCharacter", 1);
+            // Next at once before Continue: the free character still centred is the one saved.
+            Game.Click("NextCharacter", 0);
             Game.Click("ContinueButton", 2);
             Assert.True(Game.Shown("Panel") && Game.Shown("WorldNumLbl") && !Game.Shown("CharSelectMenu"));
             Assert.Equal(0, PlayerPrefs.GetInt("USER_CHOICE", -1));

@@ -122,13 +122,12 @@ namespace Tests
             RectTransform panel = (RectTransform)Game.Find("ScrollPanel").transform;
             Assert.Equal(-300, panel.anchoredPosition.x, 2);
             Assert.Equal(50, panel.anchoredPosition.y);
-            // What the panel's event trigger and scroll rect do on a drag.
-            SrollRectController controller = Game.Find("ScrollRect").GetComponent<SrollRectController>();
-            controller.Dragging();
-            panel.anchoredPosition = new Vector2(-650, 50);
+            Game.Do("mouse 640 360");
+            Game.Run(0.5f);
+            Game.Do("mouse 290 360");
             Game.Run(1);
             Assert.Equal(new Vector2(-650, 50), panel.anchoredPosition);
-            controller.StopDragging();
+            Game.Do("unmouse");
             Game.Run(1);
             Assert.Equal(-600, panel.anchoredPosition.x, 2);
             Assert.Equal(50, panel.anchoredPosition.y);

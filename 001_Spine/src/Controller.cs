@@ -961,7 +961,7 @@ public class Controller : MonoBehaviour {
 			if(CharSelectionScript.characters[CharSelectionScript.closestDistance].name == "pelecan_skeleton" || PlayerPrefs.GetInt("CHARACTERS_UNLOCKED") == 1 ){			//not locked
 
 				Debug.LogWarning("ppppppppppppppppppppppppppppppppppppppppppppppppp");
-				int character_position = CharSelectionScript.next_position;
+				int character_position = CharSelectionScript.closestDistance;
 				PlayerPrefs.SetInt ("USER_CHOICE", character_position);
 				Debug.LogError ("You will play with:" + CharSelectionScript.characters [character_position]);
 				goToWorldSelection = true;

@@ -59,5 +59,39 @@ namespace Example
             c.orthographicSize = size;
             return c;
         }
+
+        /// <summary>Puts a scroll rect's drag on g: it moves content and calls the script's drag start and end.</summary>
+        public static void Drag(GameObject g, RectTransform content, Action begin, Action end)
+        {
+            ScrollDrag drag = g.AddComponent<ScrollDrag>();
+            drag.content = content;
+            drag.begin = begin;
+            drag.end = end;
+        }
+    }
+
+    /// <summary>
+    /// A scroll rect and its event trigger: while the mouse or a finger is held, the content follows
+    /// it across, after begin (pointer down) was called; letting go calls end (pointer up), and the
+    /// script snaps the content.
+    /// </summary>
+    public class ScrollDrag : MonoBehaviour
+    {
+        public RectTransform content;
+        public Action begin, end;
+        bool dragging;
+        float lastX;
+
+        void Update()
+        {
+            bool held = Input.GetMouseButton(0) || Input.touchCount > 0;
+            float x = Input.touchCount > 0 ? Input.GetTouch(0).position.x : Input.mousePosition.x;
+            if (held && !dragging) { begin(); lastX = x; }
+            else if (!held && dragging) end();
+            dragging = held;
+            if (!held) return;
+            content.anchoredPosition += new Vector2(x - lastX, 0);
+            lastX = x;
+        }
     }
 }

@@ -92,6 +92,7 @@ namespace Example
             }
             Kit.Button("PreviousCharacter", c.CharSelectMenu.transform, charScroll.PreviousCharacter, -400);
             Kit.Button("NextCharacter", c.CharSelectMenu.transform, charScroll.NextCharacter, 400);
+            Kit.Drag(c.CharSelectMenu, charScroll.ScrollView, charScroll.DragInput, charScroll.NoDragInput);
 
             // Unlock pop-up: its buttons sit on the event panel the show clip turns on.
             GameObject popUp = Clips(Kit.UI("FeaturePopUp", canvas), "showFeaturePopUp", "hideFeaturePopUp", true);
@@ -124,6 +125,7 @@ namespace Example
             }
             Kit.Button("PreviousWorld", c.Panel.transform, worldScroll.MoveToPreviousWorld, -400);
             Kit.Button("NextWorld", c.Panel.transform, worldScroll.MoveToNextWorld, 400);
+            Kit.Drag(c.Panel, worldScroll.ScrollView, worldScroll.DragInput, worldScroll.NoDragInput);
 
             // Level selection: six level buttons with their numbers, and the level sprites.
             c.LvlSelectPanel = Clips(Kit.UI("LvlSelectPanel", canvas), "ShowPanel", "HidePanel", true);
@@ -169,7 +171,7 @@ namespace Example
             about.panels = new[] { Kit.Text("AboutPage1", about.scrollview, "FLY ME TO THE SOUTH").gameObject, Kit.Text("AboutPage2", about.scrollview, "CREDITS", 700).gameObject };
             Kit.Button("PreviousPage", c.AboutPanel.transform, about.PreviousPanel, -400);
             Kit.Button("NextPage", c.AboutPanel.transform, about.NextPanel, 400);
-            c.AboutPanel.AddComponent<AboutDrag>().about = about;
+            Kit.Drag(c.AboutPanel, about.scrollview, about.DragInput, about.NoDragInput);
 
             // Leaderboard: eleven rows of rank, score and name, and the no-internet notice.
             c.LdrPanel = Clips(Kit.UI("LdrPanel", canvas), "Show", "Hide", true);
@@ -222,29 +224,6 @@ namespace Example
         {
             Kit.Animator(g).AddClip(show, "Show", PanelClip, events ? "AnimHasFinished" : null).AddClip(hide, "Hide", PanelClip, events ? "ReverseAnimHasFinished" : null);
             return g;
-        }
-    }
-
-    /// <summary>
-    /// The about pages' scroll rect and its drag events: while the mouse or a finger is held, the
-    /// pages follow it across (DragInput); letting go calls NoDragInput, and the pages snap.
-    /// </summary>
-    public class AboutDrag : MonoBehaviour
-    {
-        public ScrollViewControllerAbout about;
-        bool dragging;
-        float lastX;
-
-        void Update()
-        {
-            bool held = Input.GetMouseButton(0) || Input.touchCount > 0;
-            float x = Input.touchCount > 0 ? Input.GetTouch(0).position.x : Input.mousePosition.x;
-            if (held && !dragging) { about.DragInput(); lastX = x; }
-            else if (!held && dragging) about.NoDragInput();
-            dragging = held;
-            if (!held) return;
-            about.scrollview.anchoredPosition += new Vector2(x - lastX, 0);
-            lastX = x;
         }
     }
 }

@@ -130,6 +130,7 @@ namespace Example
             controller.ScrollPanel = panel;
             controller.btn = Enumerable.Range(0, 4).Select(i => Kit.LabelledButton("Button" + i, panel, "" + (i + 1), null, 300 * i, 0)).ToArray();
             controller.centerOfPanel = (RectTransform)Kit.UI("CenterOfPanel", canvas).transform;
+            Kit.Drag(controller.gameObject, panel, controller.Dragging, controller.StopDragging);
         }
     }
 }
