@@ -100,7 +100,12 @@ namespace Tests
             Game.Run(0.5f);
             AndroidJavaObject.PickedFile = Game.Wav("beats", Song());
             Game.Do("click OpenMediaPickerButton");
-            var seen = Watch(9);
+            var seen = new HashSet<(string name, float x, float y)>();
+            while (!Game.Shown("Coin(Clone)")) seen.UnionWith(Watch(1 / 60f));
+            // The hero collects the first coin; it goes back to its pool, and later beats still place coins.
+            Game.Find("Coin(Clone)").transform.position = Game.Find("Hero").transform.position;
+            seen.UnionWith(Watch(9));
+            Assert.Equal("Collected Coins: 1", Game.Text("CoinsText"));
             var placed = Placements(seen);
 
             // One placement a beat and none in the silence; every 15th (lives) is a red note.
@@ -154,6 +159,14 @@ namespace Tests
             Game.Run(3);
             Assert.Equal("GO", Game.Text("CountDownText"));
             Assert.True(Game.Source("Song").isPlaying);
+
+            // A picked file that does not load plays nothing and wins nothing.
+            Game.Start("25");
+            Game.Run(0.5f);
+            AndroidJavaObject.PickedFile = "missing.wav";
+            Game.Do("click OpenMediaPickerButton");
+            Game.Run(8);
+            Assert.False(ChooseSongManager2.success || Game.Shown("WinMenu"));
         }
 
         [Fact]

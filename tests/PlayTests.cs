@@ -81,7 +81,7 @@ namespace Tests
             GameObject coin = Ahead(Manager.cube2, 6);
             Game.Run(0.3f);
             Assert.Equal("Collected Coins: 1", Game.Text("CoinsText"));
-            Assert.True(coin == null);
+            Assert.False(coin.activeSelf);
             Ahead(Manager.L1_ICE, 6);
             Game.Run(0.3f);
             Assert.Equal("GAME OVER\nSCORE:1", Game.Text("GameOverText"));
@@ -236,20 +236,15 @@ namespace Tests
         }
 
         [Fact]
-        public void RocksWindmillsFishAndCoinsClearThemselves()
+        public void WindmillsFishAndCoinsClearThemselves()
         {
             Game.Start("2");
             Game.Run(6.5f);
             float x = Hero.position.x;
-            GameObject rock = Place(Manager.rock, x + 20, 15), coin = Place(Manager.cube2, x + 20, 15), unseen = Place(Manager.rock, x - 100, 15);
             Place(Manager.windmill_prefab, x + 30, -19);
             GameObject onRay = Place(Manager.L2_ICE, x + 25.5f, -19), pastRay = Place(Manager.L2_ICE, x + 22, -19), entering = Place(Manager.L2_ICE, x + 30, -8);
             Game.Run(0.1f);
-            Assert.True(coin == null);
             Assert.Equal((false, true, false), (onRay.activeSelf, pastRay.activeSelf, entering.activeSelf));
-            Game.Run(3);
-            Assert.True(rock == null);
-            Assert.False(unseen == null);
 
             GameObject fish = Place(Manager.Fish_Enemy, 0, 40), timed = Place(Manager.cube2, 0, 40);
             Game.Run(0.1f);

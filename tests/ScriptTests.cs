@@ -115,6 +115,18 @@ namespace Tests
         }
 
         [Fact]
+        public void RockTakesTheBonusItMeetsAndGoesOnceOutOfView()
+        {
+            Game.Start("RockController");
+            Game.Run(0.5f);
+            Assert.True(Game.Shown("Rock") && Game.Shown("Coin"));
+            Game.Run(0.5f);
+            Assert.True(Game.Shown("Rock") && !Game.Shown("Coin"));
+            Game.Run(1);
+            Assert.False(Game.Shown("Rock"));
+        }
+
+        [Fact]
         public void ScrollPanelSnapsToTheNearestButtonUnlessDragging()
         {
             Game.Start("SrollRectController");

@@ -210,7 +210,7 @@ public class HeroController2Buttons : MonoBehaviour
 		textCoins.text = "Collected Coins: " + coinsCollected.ToString ();
 
 		if (coinCollider.gameObject != null) {
-			Destroy (coinCollider.gameObject);
+			coinCollider.gameObject.SetActive (false);
 		}
 	}
 

@@ -1,6 +1,6 @@
-// The host's part: the project's scripts that no scene of the game holds (JOBS P1-P6), each put on an
-// object with what its fields need (and the main camera), as a scene of its own registered at build
-// index 100 and up.
+// The host's part: the project's scripts that no scene of the game runs (JOBS P1-P6, RockController),
+// each put on an object with what its fields need (and the main camera), as a scene of its own
+// registered at build index 100 and up.
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -22,6 +22,7 @@ namespace Example
             { "ReferenceObject", ReferenceObject },
             { "SimplePlatformController", SimplePlatform },
             { "SrollRectController", SrollRect },
+            { "RockController", Rock },
         };
 
         /// <summary>Builds and loads the scene of the script of that class name.</summary>
@@ -119,6 +120,16 @@ namespace Example
             controller.ceiling = Kit.Obj("Ceiling", null, 0, 4);
             controller.text = Label("CoinsText");
             for (int i = 0; i < 30; i++) Box(Kit.Obj("Coin", null, 2 + i, 0, "Coins"));
+        }
+
+        /// <summary>A rock falling from the top of the view through a Bonus coin and out of the view below.</summary>
+        static void Rock()
+        {
+            GameObject rock = Box(Kit.Obj("Rock", null, 0, 4, "Rock"));
+            rock.AddComponent<SpriteRenderer>();
+            rock.AddComponent<Rigidbody2D>();
+            rock.AddComponent<RockController>();
+            Box(Kit.Obj("Coin", null, 0, 0, "Bonus"));
         }
 
         /// <summary>Four buttons 300 apart on a panel left off-centre at -400; the centre at 0.</summary>

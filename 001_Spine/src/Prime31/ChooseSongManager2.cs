@@ -744,7 +744,7 @@ public class ChooseSongManager2 : MonoBehaviour {
 		}
 
 		// The heard song has played to its end, not paused and without a game over: the level is won.
-		if (startedLevel && gameover == false && success == false && HeroController2Buttons.pause == false && audioSource2.isPlaying == false) {
+		if (startedLevel && gameover == false && success == false && HeroController2Buttons.pause == false && audioSource2.clip != null && audioSource2.isPlaying == false) {
 			success = true;
 			WinMenu.SetActive (true);
 			NextLevelButton.gameObject.SetActive (true);
