@@ -30,6 +30,7 @@ namespace Example
         public static void Start(string sceneOrScript)
         {
             Engine.QuitRequested = false;
+            Engine.Launching = true;
             Scenes.RegisterAll();
             if (int.TryParse(sceneOrScript, out int index)) Engine.LoadScene(index);
             else Scripts.Load(sceneOrScript);
@@ -107,6 +108,7 @@ namespace Example
             if (b != null) sb.Append(b.interactable && b.enabled ? " [button]" : " [button, not clickable]");
             Image img = g.GetComponent<Image>();
             if (img != null && img.color.a < 1f) sb.AppendFormat(CultureInfo.InvariantCulture, " alpha {0:F2}", img.color.a);
+            if (img != null && img.overrideSprite != null) sb.Append(" sprite " + img.overrideSprite.name);
             SkeletonAnimation sk = g.GetComponent<SkeletonAnimation>();
             if (sk != null) sb.AppendFormat(CultureInfo.InvariantCulture, " [spine {0}, alpha {1:F2}]", sk.AnimationName, sk.skeleton.a);
             Text t = g.GetComponent<Text>();

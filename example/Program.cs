@@ -22,6 +22,7 @@ namespace Example
                 string reply = Host.Execute(line);
                 if (reply.Length > 0) Console.WriteLine(reply);
             }
+            UnityEngine.Engine.CallAll("OnApplicationQuit");
             return 0;
         }
     }

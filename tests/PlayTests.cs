@@ -155,7 +155,7 @@ namespace Tests
         [Fact]
         public void GameOverThenRestartThenAWinThenMenuAndNextLevels()
         {
-            ShortLevel(1, ("Playing_First_Time", 1));
+            ShortLevel(1, ("Playing_First_Time", 1), ("TOTAL_SCORE", 4));
             Game.Run(6);
             Ahead(Manager.L1_ICE, 6);
             Game.Run(0.3f);
@@ -165,9 +165,13 @@ namespace Tests
             Assert.Equal("Try: 2", Game.Text("TriesText"));
             Assert.Equal(1, Time.timeScale);
             Assert.False(ChooseSongManager2.gameover || HeroController2Buttons.gameover || HeroController2Buttons.pause);
-            Game.Run(7);
+            Game.Run(5.5f);
+            Ahead(Manager.cube2, 3);
+            Game.Run(1.5f);
             Assert.True(ChooseSongManager2.success);
             Assert.Equal(1, PlayerPrefs.GetInt("MAX_LEVEL"));
+            // The level's coins, the total and the passed mark are saved.
+            Assert.Equal((1, 5, 1), (PlayerPrefs.GetInt("1_SCORE"), PlayerPrefs.GetInt("TOTAL_SCORE"), PlayerPrefs.GetInt("LEVEL1_PASSED")));
 
             Do("click PauseButton");
             Do("click MenuButton");
@@ -201,13 +205,15 @@ namespace Tests
             Do("click FacebookButton");
             Assert.Equal(("Fly Me To The South", "My Total Score is: 40"), FB.Shares[0]);
 
-            Game.Start("27", ("TOTAL_SCORE", 40), ("27_SCORE", 12));
+            Game.Start("27", ("TOTAL_SCORE", 40));
             Game.Run(0.1f);
             AndroidJavaObject.PickedFile = Game.Wav("My Song", new float[Game.Rate]);
-            Do("click OpenMediaPickerButton", 7);
+            Do("click OpenMediaPickerButton", 5.5f);
+            Ahead(Manager.cube2, 3);
+            Game.Run(1.5f);
             Do("click FacebookButton");
             Do("click FacebookButton");
-            Assert.Equal("I flied with My Song and scored 12 coins", FB.Shares[0].caption);
+            Assert.Equal("I flied with My Song and scored 1 coins", FB.Shares[0].caption);
 
             // Without a chosen song a your-music level shares the total score.
             Game.Start("26", ("TOTAL_SCORE", 40));

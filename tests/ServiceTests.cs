@@ -11,10 +11,11 @@ namespace Tests
 {
     public class ServiceTests
     {
-        /// <summary>Starts the menu with a board of twelve players (1000 down to 450) and waits for the intro.</summary>
-        static StringWriter Menu(params (string, int)[] prefs)
+        /// <summary>Starts the menu (online or offline) with a board of twelve players (1000 down to 450) and waits for the intro.</summary>
+        static StringWriter Menu(bool offline = false)
         {
-            Game.Start("0", prefs);
+            Game.Start("0");
+            PlayGamesPlatform.Offline = offline;
             PlayGamesPlatform.LeaderboardFile = Path.GetTempFileName();
             File.WriteAllLines(PlayGamesPlatform.LeaderboardFile, Enumerable.Range(0, 12).Select(i => "u" + i + "\tPlayer" + i + "\t" + (1000 - 50 * i)));
             var output = new StringWriter();
@@ -30,10 +31,13 @@ namespace Tests
         public void LeaderboardSignsInAndShowsTheTopTen()
         {
             StringWriter output = Menu();
+            // Signed in at launch, so a score submitted before the board opens is on it.
+            Assert.True(Social.localUser.authenticated);
+            Controller.SubmitScore(1200);
             Game.Click("LeaderboardButton", 3);
             Assert.True(Game.Shown("LdrPanel") && !Game.Shown("NO_INTERNET"));
-            Assert.Equal(new[] { "#1", "1000", "Player0" }, Row(1));
-            Assert.Equal(new[] { "#10", "550", "Player9" }, Row(10));
+            Assert.Equal(new[] { "#1", "1200", PlayGamesPlatform.LocalUserName }, Row(1));
+            Assert.Equal(new[] { "#10", "600", "Player8" }, Row(10));
             Assert.False(Game.Shown("RankButton11"));
             Assert.Contains("Ads: interstitial " + HeroController2Buttons.AndroidAdUnitId + " shown", output.ToString());
         }
@@ -41,9 +45,8 @@ namespace Tests
         [Fact]
         public void LeaderboardRulesSignedOutScoreZeroAndRankBelowTen()
         {
-            StringWriter output = Menu();
+            StringWriter output = Menu(true);
             Controller.SubmitScore(500);
-            PlayGamesPlatform.Offline = true;
             Game.Click("LeaderboardButton", 3);
             Assert.True(Game.Shown("NO_INTERNET") && !Game.Shown("RankButton1"));
 
@@ -87,7 +90,8 @@ namespace Tests
         [Fact]
         public void FacebookButtonLogsInThenSharesTheTotalScore()
         {
-            StringWriter output = Menu(("TOTAL_SCORE", 120));
+            StringWriter output = Menu();
+            PlayerPrefs.SetInt("TOTAL_SCORE", 120);
             Game.Click("FacebookButton", 0);
             Assert.True(FB.IsLoggedIn && FB.Shares.Count == 0);
             Game.Click("FacebookButton", 0);

@@ -60,7 +60,7 @@ public class HeroController2Buttons : MonoBehaviour
 
 	private bool second_gameplay_on = false;
 
-	private int coinsCollected = 0;
+	public int coinsCollected = 0;
 
 	private int hits = 0;
 

@@ -1,6 +1,7 @@
 // Stand-in for the Unity player loop: scenes by build index (built by the host's registered
 // builders), Awake/OnEnable/Start, FixedUpdate in 0.02 s steps, Update, coroutines, Invoke,
-// animators, LateUpdate, Destroy at frame end, and RuntimeInitializeOnLoadMethod.
+// animators, LateUpdate, Destroy at frame end, RuntimeInitializeOnLoadMethod, and the application
+// messages (focus and pause at launch, quit).
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -23,6 +24,9 @@ namespace UnityEngine
 
         public static bool Building { get; private set; }
         public static bool QuitRequested { get; set; }
+        /// <summary>Set by the host as the app starts: after the first Start calls, the active scripts
+        /// get OnApplicationFocus(true) and OnApplicationPause(false), as Unity sends them.</summary>
+        public static bool Launching { get; set; }
         /// <summary>Called after each physics step (set by the physics stand-in).</summary>
         public static event Action AfterFixedStep;
         /// <summary>Called once a frame after LateUpdate (visibility callbacks).</summary>
@@ -87,6 +91,12 @@ namespace UnityEngine
         {
             Time.BeginFrame(frameTime);
             StartPending();
+            if (Launching)
+            {
+                Launching = false;
+                CallAll("OnApplicationFocus", true);
+                CallAll("OnApplicationPause", false);
+            }
             fixedAccumulator += Time.deltaTime;
             while (fixedAccumulator >= Time.fixedDeltaTime - 1e-6f)
             {
@@ -145,13 +155,14 @@ namespace UnityEngine
             }
         }
 
-        static void CallAll(string name)
+        /// <summary>Calls that message method (with arg, if given) on every active, started script.</summary>
+        public static void CallAll(string name, object arg = null)
         {
             foreach (MonoBehaviour b in Behaviours().OfType<MonoBehaviour>().ToList())
             {
                 if (b.destroyed || !b.started || !b.isActiveAndEnabled) continue;
                 MethodInfo m = FindMethod(b.GetType(), name);
-                if (m != null && m.GetParameters().Length == 0) Call(b, m, null);
+                if (m != null && m.GetParameters().Length == (arg == null ? 0 : 1)) Call(b, m, arg == null ? null : new[] { arg });
             }
         }
 

@@ -753,6 +753,15 @@ public class ChooseSongManager2 : MonoBehaviour {
 			if (Application.loadedLevel <= 24 && PlayerPrefs.GetInt ("MAX_LEVEL") < Application.loadedLevel) {
 				PlayerPrefs.SetInt ("MAX_LEVEL", Application.loadedLevel);
 			}
+			// The level's result: its coins, the total, the passed mark of a fixed level, and the
+			// total on the leaderboard.
+			int levelCoins = target.GetComponent<HeroController2Buttons> ().coinsCollected;
+			PlayerPrefs.SetInt (Application.loadedLevel + "_SCORE", levelCoins);
+			PlayerPrefs.SetInt ("TOTAL_SCORE", PlayerPrefs.GetInt ("TOTAL_SCORE") + levelCoins);
+			if (Application.loadedLevel <= 24) {
+				PlayerPrefs.SetInt ("LEVEL" + Application.loadedLevel + "_PASSED", 1);
+			}
+			Controller.SubmitScore (PlayerPrefs.GetInt ("TOTAL_SCORE"));
 		}
 
 		// these are the game play conditions, the music has started, the game is not over.
