@@ -750,18 +750,19 @@ public class ChooseSongManager2 : MonoBehaviour {
 			NextLevelButton.gameObject.SetActive (true);
 			RestartLevelButton.gameObject.SetActive (true);
 			FacebookButton.gameObject.SetActive (true);
-			if (Application.loadedLevel <= 24 && PlayerPrefs.GetInt ("MAX_LEVEL") < Application.loadedLevel) {
-				PlayerPrefs.SetInt ("MAX_LEVEL", Application.loadedLevel);
-			}
-			// The level's result: its coins, the total, the passed mark of a fixed level, and the
-			// total on the leaderboard.
-			int levelCoins = target.GetComponent<HeroController2Buttons> ().coinsCollected;
-			PlayerPrefs.SetInt (Application.loadedLevel + "_SCORE", levelCoins);
-			PlayerPrefs.SetInt ("TOTAL_SCORE", PlayerPrefs.GetInt ("TOTAL_SCORE") + levelCoins);
+			// A fixed level is marked passed and opens the next; every level saves its coins, adds
+			// them to the total and puts the total on the leaderboard.
 			if (Application.loadedLevel <= 24) {
 				PlayerPrefs.SetInt ("LEVEL" + Application.loadedLevel + "_PASSED", 1);
+				if (PlayerPrefs.GetInt ("MAX_LEVEL") < Application.loadedLevel) {
+					PlayerPrefs.SetInt ("MAX_LEVEL", Application.loadedLevel);
+				}
 			}
-			Controller.SubmitScore (PlayerPrefs.GetInt ("TOTAL_SCORE"));
+			int levelCoins = target.GetComponent<HeroController2Buttons> ().coinsCollected;
+			int totalScore = PlayerPrefs.GetInt ("TOTAL_SCORE") + levelCoins;
+			PlayerPrefs.SetInt (Application.loadedLevel + "_SCORE", levelCoins);
+			PlayerPrefs.SetInt ("TOTAL_SCORE", totalScore);
+			Controller.SubmitScore (totalScore);
 		}
 
 		// these are the game play conditions, the music has started, the game is not over.
