@@ -171,6 +171,14 @@ namespace Tests
             Menu("PlayButton");
             Game.Click("ContinueButton", 2);
             Game.Click("ContinueButton", 2);
+            // Scrolled to the locked Level2, Continue loads nothing; back on Level1 it loads it.
+            RectTransform levels = (RectTransform)Game.Find("LevelScrollView").transform;
+            levels.anchoredPosition = new Vector2(-200, 0);
+            Game.Run(0.1f);
+            Game.Click("ContinueButton", 3.1f);
+            Assert.Equal(0, Application.loadedLevel);
+            levels.anchoredPosition = Vector2.zero;
+            Game.Run(0.1f);
             Game.Click("ContinueButton", 3.1f);
             Assert.Equal(1, Application.loadedLevel);
 
@@ -230,6 +238,14 @@ namespace Tests
             Assert.Equal(75, PlayerPrefs.GetInt("Volume"));
             Assert.Equal(0.75f, Get<AudioSource>("aSource1").volume);
             Assert.Equal(0.75f, Get<AudioSource>("aSource2").volume);
+            Assert.Equal(0, PlayerPrefs.GetInt("OnScreenButtons", -1));
+
+            // Opened again, the options show the saved choices and keep them.
+            Menu("OptionButton", ("Volume", 40), ("OnScreenButtons", 0));
+            Game.Click("CloseWebViewButton", 1);
+            Assert.Equal(40, Get<Slider>("VolumeVal").value);
+            Assert.False(Get<Toggle>("OnScreenBtns").isOn);
+            Assert.Equal(40, PlayerPrefs.GetInt("Volume"));
             Assert.Equal(0, PlayerPrefs.GetInt("OnScreenButtons", -1));
         }
 

@@ -1005,7 +1005,10 @@ public class Controller : MonoBehaviour {
 
 			Debug.LogError (level_position);
 			// closestDistance is zero-based, while levelClicked expects a 1-based button number.
-			levelClicked (level_position + 1);
+			// A locked level's button is disabled, so it loads nothing.
+			if (Levels [level_position].enabled) {
+				levelClicked (level_position + 1);
+			}
 		}
 		
 	}

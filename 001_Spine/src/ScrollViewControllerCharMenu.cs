@@ -35,9 +35,9 @@ public class ScrollViewControllerCharMenu : MonoBehaviour {
 
     void Awake()
     {
-        // Both distance arrays hold six entries, so characters.Length must not exceed six or
-        // Update indexes past their end.
-        CharDistanceFromCenter = new float[6];
+        // One distance per character, so the nearest is found among them alone. distanceRep holds
+        // six entries, so characters.Length must not exceed six or Update indexes past its end.
+        CharDistanceFromCenter = new float[characters.Length];
     }
     // Use this for initialization
     void Start () {

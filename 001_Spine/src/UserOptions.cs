@@ -18,13 +18,12 @@ public class UserOptions : MonoBehaviour
     void Start()
     {
 
-        // The saved choice is used only when ToggleClckdOnce is already true at Start; otherwise
-        // the toggle starts on. A missing key reads as 0.
-        if (PlayerPrefs.GetInt("OnScreenButtons") == 1 && this.ToggleClckdOnce == true)
+        // The saved choice is used when one was saved; otherwise the toggle starts on.
+        if (PlayerPrefs.GetInt("OnScreenButtons") == 1 && PlayerPrefs.HasKey("OnScreenButtons"))
         {
             this.OnScreenBtns.isOn = true;
         }
-        else if (PlayerPrefs.GetInt("OnScreenButtons") == 0 && this.ToggleClckdOnce == true)
+        else if (PlayerPrefs.GetInt("OnScreenButtons") == 0 && PlayerPrefs.HasKey("OnScreenButtons"))
         {
             this.OnScreenBtns.isOn = false;
         }
@@ -35,7 +34,7 @@ public class UserOptions : MonoBehaviour
 
         //set the VolumeVal to the last volume state else if not interacted with anywhere else in the game and haven't ben adjusted
         //set the default value to max, 100f
-        if (sliderHasMovedOnce == true)
+        if (PlayerPrefs.HasKey("Volume"))
         {
             this.VolumeVal.value = (float)PlayerPrefs.GetInt("Volume");
         }
