@@ -105,6 +105,14 @@ namespace Tests
             Do("untouch");
             Do("touch 640 600", 1);
             Assert.Equal(-5, Hero.position.y);
+
+            // From 20 to 40 seconds into the level the keys jump and dive in the air instead.
+            Game.Run(30);
+            Do("key RightAlt", 1);
+            Assert.InRange(Hero.position.y, -4.9f, -4.7f);
+            Game.Run(20);
+            Do("key RightAlt");
+            Assert.Equal(0, Hero.position.y);
         }
 
         [Fact]

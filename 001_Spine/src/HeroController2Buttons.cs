@@ -97,7 +97,7 @@ public class HeroController2Buttons : MonoBehaviour
 				second_gameplay_on = false;
 			} 
 			else {
-				second_gameplay_on = false;
+				second_gameplay_on = true;
 			}
 
 		}

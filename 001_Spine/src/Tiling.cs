@@ -132,7 +132,7 @@ public class Tiling : MonoBehaviour
             newBuddy.name = myTransform.gameObject.name;
             Debug.LogWarning("NEWWWWWWWW BUDDIEEEEEEEE");
 
-           newBuddy = newBuddy;
+           nextBudyy = newBuddy;
            backgroundList.Add(currentBuddy);
 
         backgroundList.Add(nextBudyy);

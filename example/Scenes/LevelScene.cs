@@ -34,8 +34,8 @@ namespace Example
             // The hero flies through four lanes; the camera follows it sideways.
             GameObject heroObject = Kit.Obj("Hero");
             Rigidbody2D body = heroObject.AddComponent<Rigidbody2D>();
+            // Without gravity the body moves only when the second gameplay's air jump or dive pushes it.
             body.gravityScale = 0;
-            body.isKinematic = true;
             Kit.Animator(heroObject).AddClip("twoButtonsPressed", "TwoButtons", 0.5f, null);
             heroObject.AddComponent<BoxCollider2D>().size = new Vector2(3, 4);
             heroObject.AddComponent<SpriteRenderer>().size = new Vector3(3, 4, 1);

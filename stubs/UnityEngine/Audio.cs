@@ -1,7 +1,7 @@
 // Stand-in for Unity's audio: AudioClip (mono samples), AudioSource (a play position that advances
-// with real frame time; Pause, Stop, PlayOneShot, PlayScheduled, mute, volume; GetSpectrumData as a
-// windowed FFT of the clip at the play position, through FftSharp), and WWW loading a WAV file into
-// an AudioClip (through NAudio).
+// with real frame time; Pause, UnPause, Stop, PlayOneShot, PlayScheduled, mute, volume;
+// GetSpectrumData as a windowed FFT of the clip at the play position, through FftSharp), and WWW
+// loading a WAV file into an AudioClip (through NAudio).
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -80,6 +80,7 @@ namespace UnityEngine
             scheduledAt = dspTime;
         }
         public void Pause() { if (playing) paused = true; }
+        public void UnPause() { paused = false; }
         public void Stop() { playing = false; paused = false; scheduledAt = -1; position = 0; }
         public void PlayOneShot(AudioClip c) { PlayOneShot(c, 1f); }
         public void PlayOneShot(AudioClip c, float volumeScale) { OneShots.Add((c, volumeScale)); }

@@ -649,8 +649,8 @@ public class ChooseSongManager2 : MonoBehaviour {
 	}
 		
 	/// <summary>
-	/// Audio restarts only while HeroController2Buttons.gameover is false, so resuming after a
-	/// loss stays silent.
+	/// The paused sources resume only while HeroController2Buttons.gameover is false, so resuming
+	/// after a loss stays silent; a source that had not started yet waits for its own start.
 	/// </summary>
 	public void ResumeMenuButtonPressed(){
 		HeroController2Buttons.pause = false;
@@ -659,10 +659,10 @@ public class ChooseSongManager2 : MonoBehaviour {
 		inGamePauseMenu.SetActive (false);
 
 		if (audioSource1 != null &&  audioSource1.isPlaying== false && HeroController2Buttons.gameover == false) {
-			audioSource1.Play ();
+			audioSource1.UnPause ();
 		}
 		if (audioSource2 != null && audioSource2.isPlaying == false && HeroController2Buttons.gameover == false) {
-			audioSource2.Play ();
+			audioSource2.UnPause ();
 		}
 		if (!withYourMusic) {
 			SkipLevelButton.gameObject.SetActive(true);
@@ -2533,7 +2533,7 @@ public class ChooseSongManager2 : MonoBehaviour {
 											lasty = -3;
 											for (int i = 0; i < Coins_Objects.Count; i++) {
 												if (!Coins_Objects [i].activeInHierarchy) {
-													Coins_Objects [i].transform.position = new Vector3 (currentx, 6f, 0);
+													Coins_Objects [i].transform.position = new Vector3 (currentx, -3f, 0);
 													Coins_Objects [i].transform.rotation = Quaternion.identity;
 													Coins_Objects [i].SetActive (true);
 													break;
