@@ -3,7 +3,7 @@ using System.Collections.Generic;
 
 public struct UniWebViewMessage
 {
-	public UniWebViewMessage(string rawMessage)
+	public UniWebViewMessage(string rawMessage) : this()
 	{
 		this.rawMessage = rawMessage;
 	
@@ -15,6 +15,9 @@ public struct UniWebViewMessage
 			string p = string.Empty;
 			for (int i = 1; i < splitRawMessage.Length; i++)
 			{
+				if (i > 1) {
+					p += "://";
+				}
 				p += splitRawMessage[i];
 			}
 			string[] splitPath = p.Split (new char[] {'?'});
