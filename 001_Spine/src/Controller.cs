@@ -263,8 +263,8 @@ public class Controller : MonoBehaviour {
 		// volume is kept.
 		if (PlayerPrefs.HasKey ("Volume")) {
 			int newvol = PlayerPrefs.GetInt ("Volume");
-			aSource1.volume = (float)newvol / 100f;
-			aSource2.volume = (float)newvol / 100f;
+			aSource1.volume = newvol / 100f;
+			aSource2.volume = newvol / 100f;
 		}
 
 		Resources.UnloadUnusedAssets ();

@@ -125,7 +125,7 @@ public class Tiling : MonoBehaviour
 
         // The clone carries this Tiling component and its current flags, so its flags are adjusted
         // below.
-        newBuddy = Instantiate(myTransform, newPosition, myTransform.rotation) as Transform;
+        newBuddy = Instantiate(myTransform, newPosition, myTransform.rotation);
               
 
             // Keeps the source name instead of the "(Clone)" suffix Instantiate adds.

@@ -36,7 +36,7 @@ public class UserOptions : MonoBehaviour
         //set the default value to max, 100f
         if (PlayerPrefs.HasKey("Volume"))
         {
-            this.VolumeVal.value = (float)PlayerPrefs.GetInt("Volume");
+            this.VolumeVal.value = PlayerPrefs.GetInt("Volume");
         }
         else
             this.VolumeVal.value = 100;

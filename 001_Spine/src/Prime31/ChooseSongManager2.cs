@@ -276,7 +276,7 @@ public class ChooseSongManager2 : MonoBehaviour {
 		// Coins are pooled in every world; a spare coin is taken by scanning for the first
 		// inactive one.
 		for (int i = 0; i < pooledCoinsAmount; i++) {
-            GameObject obj = (GameObject)Instantiate (cube2);
+            GameObject obj = Instantiate (cube2);
             obj.SetActive (false);
             Coins_Objects.Add (obj);
         }
@@ -289,171 +289,171 @@ public class ChooseSongManager2 : MonoBehaviour {
             Fish_Enemy_Objects = new List<GameObject>();
             
             for (int i = 0; i < pooledObstacleAmount; i++) {
-                GameObject obj = (GameObject)Instantiate (L1_ICE);
+                GameObject obj = Instantiate (L1_ICE);
                 obj.SetActive (false);
                 L1_ICE_Objects.Add (obj);
             }
             for (int i = 0; i < pooledObstacleAmount; i++) {
-                GameObject obj = (GameObject)Instantiate (L2_ICE);
+                GameObject obj = Instantiate (L2_ICE);
                 obj.SetActive (false);
                 L2_ICE_Objects.Add (obj);
             }
             for (int i = 0; i < pooledObstacleAmount; i++) {
-                GameObject obj = (GameObject)Instantiate (L3_ICE);
+                GameObject obj = Instantiate (L3_ICE);
                 obj.SetActive (false);
                 L3_ICE_Objects.Add (obj);
 			}
 			for (int i = 0; i < pooledObstacleAmount; i++) {
-                GameObject obj = (GameObject)Instantiate (Fish_Enemy);
+                GameObject obj = Instantiate (Fish_Enemy);
                 obj.SetActive (false);
                 Fish_Enemy_Objects.Add (obj);
             }
         } else if (world_type == 1) {
             L1_Forest_Objects = new List<GameObject>();
             for (int i = 0; i < pooledObstacleAmount; i++) {
-                GameObject obj = (GameObject)Instantiate (L1_Forest);
+                GameObject obj = Instantiate (L1_Forest);
                 obj.SetActive (false);
                 L1_Forest_Objects.Add (obj);
             }
             L2_Forest_Objects = new List<GameObject>();
             for (int i = 0; i < pooledObstacleAmount; i++) {
-                GameObject obj = (GameObject)Instantiate (L2_Forest);
+                GameObject obj = Instantiate (L2_Forest);
                 obj.SetActive (false);
                 L2_Forest_Objects.Add (obj);
             }
             L3_Forest_Objects = new List<GameObject>();
             for (int i = 0; i < pooledObstacleAmount; i++) {
-                GameObject obj = (GameObject)Instantiate (L3_Forest);
+                GameObject obj = Instantiate (L3_Forest);
                 obj.SetActive (false);
                 L3_Forest_Objects.Add (obj);
 
             }
             L4_Forest_Objects = new List<GameObject>();
             for (int i = 0; i < pooledObstacleAmount; i++) {
-                GameObject obj = (GameObject)Instantiate (L4_Forest);
+                GameObject obj = Instantiate (L4_Forest);
                 obj.SetActive (false);
                 L4_Forest_Objects.Add (obj);
             }
             L5_Forest_Objects = new List<GameObject>();
             for (int i = 0; i < pooledObstacleAmount; i++) {
-                GameObject obj = (GameObject)Instantiate (L5_Forest);
+                GameObject obj = Instantiate (L5_Forest);
                 obj.SetActive (false);
                 L5_Forest_Objects.Add (obj);
             }
             L6_Forest_Objects = new List<GameObject>();
             for (int i = 0; i < pooledObstacleAmount; i++) {
-                GameObject obj = (GameObject)Instantiate (L6_Forest);
+                GameObject obj = Instantiate (L6_Forest);
                 obj.SetActive (false);
                 L6_Forest_Objects.Add (obj);
 
             }
             Wolf_Objects = new List<GameObject>();
             for (int i = 0; i < pooledObstacleAmount; i++) {
-                GameObject obj = (GameObject)Instantiate (Wolf_Enemy);
+                GameObject obj = Instantiate (Wolf_Enemy);
                 obj.SetActive (false);
                 Wolf_Objects.Add (obj);
             }
             Bat_Objects = new List<GameObject>();
             for (int i = 0; i < pooledObstacleAmount; i++) {
-                GameObject obj = (GameObject)Instantiate (Bat_Enemy);
+                GameObject obj = Instantiate (Bat_Enemy);
                 obj.SetActive (false);
                 Bat_Objects.Add (obj);
             }
         } else if (world_type == 2) {
             L1_Desert_Objects = new List<GameObject>();
             for (int i = 0; i < pooledObstacleAmount; i++) {
-                GameObject obj = (GameObject)Instantiate (L1_Desert);
+                GameObject obj = Instantiate (L1_Desert);
                 obj.SetActive (false);
                 L1_Desert_Objects.Add (obj);
             }
             L2_Desert_Objects = new List<GameObject>();
             for (int i = 0; i < pooledObstacleAmount; i++) {
-                GameObject obj = (GameObject)Instantiate (L2_Desert);
+                GameObject obj = Instantiate (L2_Desert);
                 obj.SetActive (false);
                 L2_Desert_Objects.Add (obj);
             }
             L3_Desert_Objects = new List<GameObject>();
             for (int i = 0; i < pooledObstacleAmount; i++) {
-                GameObject obj = (GameObject)Instantiate (L3_Desert);
+                GameObject obj = Instantiate (L3_Desert);
                 obj.SetActive (false);
                 L3_Desert_Objects.Add (obj);
             }
             L4_Desert_Objects = new List<GameObject>();
             for (int i = 0; i < pooledObstacleAmount; i++) {
-                GameObject obj = (GameObject)Instantiate (L4_Desert);
+                GameObject obj = Instantiate (L4_Desert);
                 obj.SetActive (false);
                 L4_Desert_Objects.Add (obj);
             }
             L5_Desert_Objects = new List<GameObject>();
             for (int i = 0; i < pooledObstacleAmount; i++) {
-                GameObject obj = (GameObject)Instantiate (L5_Desert);
+                GameObject obj = Instantiate (L5_Desert);
                 obj.SetActive (false);
                 L5_Desert_Objects.Add (obj);
             }
             L6_Desert_Objects = new List<GameObject>();
             for (int i = 0; i < pooledObstacleAmount; i++) {
-                GameObject obj = (GameObject)Instantiate (L6_Desert);
+                GameObject obj = Instantiate (L6_Desert);
                 obj.SetActive (false);
                 L6_Desert_Objects.Add (obj);
             }
             Scorpio_Objects = new List<GameObject> ();
             for (int i = 0; i < pooledObstacleAmount; i++) {
-                GameObject obj = (GameObject)Instantiate (Scorpio_Prefab);
+                GameObject obj = Instantiate (Scorpio_Prefab);
                 obj.SetActive (false);
                 Scorpio_Objects.Add (obj);
             }
         } else if (world_type == 3) {
             L1_Jungle_Objects = new List<GameObject>();
             for (int i = 0; i < pooledObstacleAmount; i++) {
-                GameObject obj = (GameObject)Instantiate (L1_Jungle);
+                GameObject obj = Instantiate (L1_Jungle);
                 obj.SetActive (false);
                 L1_Jungle_Objects.Add (obj);
             }
             L2_Jungle_Objects = new List<GameObject>();
             for (int i = 0; i < pooledObstacleAmount; i++) {
-                GameObject obj = (GameObject)Instantiate (L2_Jungle);
+                GameObject obj = Instantiate (L2_Jungle);
                 obj.SetActive (false);
                 L2_Jungle_Objects.Add (obj);
             }
             L3_Jungle_Objects = new List<GameObject>();
             for (int i = 0; i < pooledObstacleAmount; i++) {
-                GameObject obj = (GameObject)Instantiate (L3_Jungle);
+                GameObject obj = Instantiate (L3_Jungle);
                 obj.SetActive (false);
                 L3_Jungle_Objects.Add (obj);
             }
             L4_Jungle_Objects = new List<GameObject>();
             for (int i = 0; i < pooledObstacleAmount; i++) {
-                GameObject obj = (GameObject)Instantiate (L4_Jungle);
+                GameObject obj = Instantiate (L4_Jungle);
                 obj.SetActive (false);
                 L4_Jungle_Objects.Add (obj);
             }
             L5_Jungle_Objects = new List<GameObject>();
             for (int i = 0; i < pooledObstacleAmount; i++) {
-                GameObject obj = (GameObject)Instantiate (L5_Jungle);
+                GameObject obj = Instantiate (L5_Jungle);
                 obj.SetActive (false);
                 L5_Jungle_Objects.Add (obj);
             }
             L6_Jungle_Objects = new List<GameObject>();
             for (int i = 0; i < pooledObstacleAmount; i++) {
-                GameObject obj = (GameObject)Instantiate (L6_Jungle);
+                GameObject obj = Instantiate (L6_Jungle);
                 obj.SetActive (false);
                 L6_Jungle_Objects.Add (obj);
             }
             Snake_Objects = new List<GameObject>();
             for (int i = 0; i < pooledObstacleAmount; i++) {
-                GameObject obj = (GameObject)Instantiate (Snake_Enemy);
+                GameObject obj = Instantiate (Snake_Enemy);
                 obj.SetActive (false);
                 Snake_Objects.Add (obj);
             }
             Plant_Objects = new List<GameObject>();
             for (int i = 0; i < pooledObstacleAmount; i++) {
-                GameObject obj = (GameObject)Instantiate (Plant_Enemy);
+                GameObject obj = Instantiate (Plant_Enemy);
                 obj.SetActive (false);
                 Plant_Objects.Add (obj);
             }
             Spider_Objects = new List<GameObject>();
             for (int i = 0; i < pooledObstacleAmount; i++) {
-                GameObject obj = (GameObject)Instantiate (Spider_Enemy);
+                GameObject obj = Instantiate (Spider_Enemy);
                 obj.SetActive (false);
                 Spider_Objects.Add (obj);
             }
@@ -1886,7 +1886,7 @@ public class ChooseSongManager2 : MonoBehaviour {
 						// Windmill mode uses an int roll from 0 to 4. In lanes 1 and 2, a 4 moves
 						// up, 2 or 3 moves down, and 0 or 1 jumps to the opposite edge lane and
 						// sets turnaround.
-						int randVal = (int)UnityEngine.Random.Range (0, 5);
+						int randVal = UnityEngine.Random.Range (0, 5);
 						bool turnaround = false;
 						// Shares the spacing rule with the normal branch but never checks newLife,
 						// so no extra lives appear while windmills are on.
