@@ -40,7 +40,7 @@ public class BirdController3 : MonoBehaviour
 
             // Only x is driven by the frame count (timer * 0.75); y is left to the Rigidbody2D so
             // jumps and gravity still apply.
-            transform.position = new Vector3(timer*0.75f, transform.position.y, 0);;
+            transform.position = new Vector3(timer*0.75f, transform.position.y, 0);
         }
 
 

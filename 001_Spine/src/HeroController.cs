@@ -37,8 +37,7 @@ public class HeroController : MonoBehaviour
 				// update the position
 				float y2=moveDirection.y * moveSpeedY + pos.y;
 				// x follows the frame count, not the old position: frame 20 gives x = 4.
-				var res= new Vector3 (timer * 0.2f, y2, 0);
-				transform.position=res;
+				transform.position = new Vector3 (timer * 0.2f, y2, 0);
 			}
 		}
 	}

@@ -116,10 +116,9 @@ public class HeroController2Buttons : MonoBehaviour
 			if (!second_gameplay_on) {
 				if (y > -15f) {
 				
-					var _y = y - 5;
 					var pos = transform.position;
-					Vector3 y2 = new Vector3 (x, _y, 0);
-					moveDirection = y2 - pos;
+					Vector3 target = new Vector3 (x, y - 5, 0);
+					moveDirection = target - pos;
 					moveDirection.z = 0;
 					moveDirection.Normalize ();
 
@@ -135,10 +134,9 @@ public class HeroController2Buttons : MonoBehaviour
 		if (Input.GetKeyDown (KeyCode.RightAlt)) {
 			if (!second_gameplay_on) {
 				if (y < 15f) {
-					var _y = y + 5;
 					var pos = transform.position;
-					Vector3 y2 = new Vector3 (x, _y, 0);
-					moveDirection = y2 - pos;
+					Vector3 target = new Vector3 (x, y + 5, 0);
+					moveDirection = target - pos;
 					moveDirection.z = 0;
 					moveDirection.Normalize ();
 
@@ -222,7 +220,7 @@ public class HeroController2Buttons : MonoBehaviour
 		Prime31.ChooseSongManager2.gameover = true;
 		// With timeScale 0, deltaTime is 0 and FixedUpdate stops, so totalTime and the hero
 		// freeze.
-		Time.timeScale = 0f;;
+		Time.timeScale = 0f;
 		gameOver.SetActive (true);
 		if (audioSource1.isPlaying) {
 			audioSource1.Stop ();
@@ -240,10 +238,9 @@ public class HeroController2Buttons : MonoBehaviour
 	public void MoveUp(){
 		if (!second_gameplay_on) {
 			if (y < 14f) {
-				var _y = y + 5;
 				var pos = transform.position;
-				Vector3 y2 = new Vector3 (x, _y, 0);
-				moveDirection = y2 - pos;
+				Vector3 target = new Vector3 (x, y + 5, 0);
+				moveDirection = target - pos;
 				moveDirection.z = 0;
 				moveDirection.Normalize ();
 
@@ -257,10 +254,9 @@ public class HeroController2Buttons : MonoBehaviour
 	public void MoveDown(){
 		if (!second_gameplay_on) {
 			if (y > -14f) {
-				var _y = y - 5;
 				var pos = transform.position;
-				Vector3 y2 = new Vector3 (x, _y, 0);
-				moveDirection = y2 - pos;
+				Vector3 target = new Vector3 (x, y - 5, 0);
+				moveDirection = target - pos;
 				moveDirection.z = 0;
 				moveDirection.Normalize ();
 

@@ -26,7 +26,7 @@ public class MenuSpineScript : MonoBehaviour {
 		if(totalTime > 3f && set2==false)
 		{
 			Debug.Log("***************************** MENU_1 ********************");
-			var track =skeletonAnimation.state.SetAnimation(0, "MENU_1", false).timeScale = 0.5f ;
+			skeletonAnimation.state.SetAnimation(0, "MENU_1", false).timeScale = 0.5f;
 			set2 = true;
 			set = false;
 		}
