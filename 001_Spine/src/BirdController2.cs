@@ -130,7 +130,7 @@ public class BirdController2 : MonoBehaviour
         }
         else if (collider.gameObject.CompareTag("Rock"))
         {
-            LooseHealth(collider);
+            LoseHealth(collider);
         }
     }
 
@@ -147,7 +147,7 @@ public class BirdController2 : MonoBehaviour
         }
     }
 
-    private void LooseHealth(Collider2D coinCollider)
+    private void LoseHealth(Collider2D rockCollider)
     {
         // Each rock costs 50, so two hits from full health reach 0 and trigger Game Over on the
         // next Update.

@@ -10,11 +10,11 @@ public class CameraFollow : MonoBehaviour
 
     void Update(){
         
-        float styx = targetObject.transform.position.x;
+        float targetX = targetObject.transform.position.x;
         Vector3 newPos;
 
         // Only x tracks the target; y and z stay fixed, so the view scrolls sideways.
-        newPos.x = styx;
+        newPos.x = targetX;
         newPos.y = transform.position.y;
 
         newPos.z = transform.position.z;

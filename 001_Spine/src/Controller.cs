@@ -246,13 +246,13 @@ public class Controller : MonoBehaviour {
 		YourMusicButton.gameObject.SetActive (false);
 
 		if (PlayerPrefs.GetInt ("MUSIC_PLUGIN_UNLOCKED") == 1) {	//you can play with your music
-			Color topy = YourMusicButton.GetComponent<Image> ().color;
-			topy.a = 1f;
-			YourMusicButton.GetComponent<Image> ().color = topy;
+			Color color = YourMusicButton.GetComponent<Image> ().color;
+			color.a = 1f;
+			YourMusicButton.GetComponent<Image> ().color = color;
 		} else {													//you cant play with your music
-			Color topy = YourMusicButton.GetComponent<Image> ().color;
-			topy.a = 0.8f;
-			YourMusicButton.GetComponent<Image> ().color = topy;
+			Color color = YourMusicButton.GetComponent<Image> ().color;
+			color.a = 0.8f;
+			YourMusicButton.GetComponent<Image> ().color = color;
 		}
 
 		LeaderboardButton.gameObject.SetActive(false);
@@ -314,13 +314,13 @@ public class Controller : MonoBehaviour {
 	
 		// CHECK IF MUSIC PLUGIN IS UNLOCKED OR  NOT
 		if (PlayerPrefs.GetInt ("MUSIC_PLUGIN_UNLOCKED") == 1) {	//your music is unlocked
-			Color topy = YourMusicButton.GetComponent<Image> ().color;
-			topy.a = 1f;
-			YourMusicButton.GetComponent<Image> ().color = topy;
+			Color color = YourMusicButton.GetComponent<Image> ().color;
+			color.a = 1f;
+			YourMusicButton.GetComponent<Image> ().color = color;
 		} else {													//your music is locked
-			Color topy = YourMusicButton.GetComponent<Image> ().color;
-			topy.a = 0.8f;
-			YourMusicButton.GetComponent<Image> ().color = topy;
+			Color color = YourMusicButton.GetComponent<Image> ().color;
+			color.a = 0.8f;
+			YourMusicButton.GetComponent<Image> ().color = color;
 		}
 				
 		//if animation background finished and we didnt enter to the next segment of code
@@ -1146,7 +1146,7 @@ public class Controller : MonoBehaviour {
 	/// </summary>
 	public void createLevelButtons(){
 		
-		int x = PlayerPrefs.GetInt("MAX_LEVEL");
+		int maxLevel = PlayerPrefs.GetInt("MAX_LEVEL");
 
 
 		//frozen
@@ -1158,7 +1158,7 @@ public class Controller : MonoBehaviour {
 				// A level is open when its zero-based index is below MAX_LEVEL + 1.
 				// PlayerPrefs.GetInt returns 0 for a missing key, so level 1 is always open. With
 				// MAX_LEVEL 3, buttons 0 to 3 are enabled.
-				if ((x + 1) > i) {
+				if ((maxLevel + 1) > i) {
 					Levels [i].enabled = true;
 					Levels [i].image.color = new Color (255, 255, 255, 1);			//UNLOCKED STATUS
 				} else {
@@ -1200,7 +1200,7 @@ public class Controller : MonoBehaviour {
 				levelsTexts[i].color = Color.white;
 				// Same rule shifted by one world. With six buttons and MAX_LEVEL 8, the test 9 > i
 				// + 6 enables i = 0 to 2, which are levels 7 to 9.
-				if((x+1) > (i+Levels.Length)){
+				if((maxLevel+1) > (i+Levels.Length)){
 					Levels[i].enabled = true;
 					Levels [i].image.color = new Color (255, 255, 255, 1);			//UNLOCKED STATUS
 				}else{
@@ -1236,7 +1236,7 @@ public class Controller : MonoBehaviour {
 
 				levelsTexts [i].text = (i + 1 + 2 * Levels.Length).ToString ();
 				levelsTexts [i].color = Color.black;
-				if ((x + 1) > i + 2 * Levels.Length) {
+				if ((maxLevel + 1) > i + 2 * Levels.Length) {
 					Levels [i].enabled = true;
 					Levels [i].image.color = new Color (255, 255, 255, 1);			//UNLOCKED STATUS
 					
@@ -1269,7 +1269,7 @@ public class Controller : MonoBehaviour {
 
 				levelsTexts [i].text = (i + 1 + 3 * Levels.Length).ToString ();
 				levelsTexts [i].color = Color.white;
-				if ((x + 1) > i + 3 * Levels.Length) {
+				if ((maxLevel + 1) > i + 3 * Levels.Length) {
 					Levels [i].enabled = true;
 					Levels [i].image.color = new Color (255, 255, 255, 1);			//UNLOCKED STATUS
 
@@ -1575,7 +1575,7 @@ public class Controller : MonoBehaviour {
 	}
 
 
-	//Font that return user rank from ld_users_IDs
+	//Function that returns the user rank from ld_users_IDs
 	public int GetUserRank(){
 		// If the local ID appears more than once, the last index wins. localUserID stays empty
 		// until a successful login, so no row matches before then.

@@ -40,9 +40,9 @@ public class Parralax : MonoBehaviour
                 // Example: a layer at z = -2 gives scale 2, so it moves -0.4 * 0.5 * 0.8 = -0.16
                 // units per frame, tied to frame rate rather than time.
                 float parralax = (-0.4f * (1 / parralaxScales[i])) * 0.8f;        
-                float backgroundTargetPoxX = backgrounds[i].position.x + parralax;
+                float backgroundTargetPosX = backgrounds[i].position.x + parralax;
 
-                Vector3 backgroundTargetPos = new Vector3(backgroundTargetPoxX, backgrounds[i].position.y, backgrounds[i].position.z);
+                Vector3 backgroundTargetPos = new Vector3(backgroundTargetPosX, backgrounds[i].position.y, backgrounds[i].position.z);
 
                 backgrounds[i].position = backgroundTargetPos;   
             }
@@ -50,9 +50,9 @@ public class Parralax : MonoBehaviour
             {
                     float parralax = (-0.4f * (1 / parralaxScales[i])) * 0.8f;          
 
-                    float backgroundTargetPoxX = backgrounds[i].position.x + parralax;
+                    float backgroundTargetPosX = backgrounds[i].position.x + parralax;
 
-                    Vector3 backgroundTargetPos = new Vector3(backgroundTargetPoxX, backgrounds[i].position.y, backgrounds[i].position.z);
+                    Vector3 backgroundTargetPos = new Vector3(backgroundTargetPosX, backgrounds[i].position.y, backgrounds[i].position.z);
 
                     backgrounds[i].position = backgroundTargetPos;                    
                 

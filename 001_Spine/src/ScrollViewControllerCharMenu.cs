@@ -79,11 +79,11 @@ public class ScrollViewControllerCharMenu : MonoBehaviour {
 
             // If several characters are equally close, the loop below keeps overwriting
             // closestDistance, so the highest such index wins.
-            float CharminDistance = Mathf.Min(CharDistanceFromCenter);
+            float charMinDistance = Mathf.Min(CharDistanceFromCenter);
 
             for (int i = 0; i < characters.Length; i++)
             {
-                if (CharminDistance == CharDistanceFromCenter[i])
+                if (charMinDistance == CharDistanceFromCenter[i])
 
                 {
 

@@ -3,8 +3,8 @@ using UnityEngine;
 
 
 /// <summary>
-/// Issues a single up or down move per touch, depending on which side of var.ScreenMiddleL the
-/// touch lands.
+/// Issues a single up or down move per touch, depending on which side of
+/// MoveCaptain.ScreenMiddleL the touch lands.
 /// </summary>
 public class SplitScreen : MonoBehaviour
 {
@@ -15,13 +15,13 @@ public class SplitScreen : MonoBehaviour
     public bool up = new bool();
     public bool touchedOnce;
     public bool movedOncse;
-    private MoveCaptain var;
+    private MoveCaptain moveCaptain;
     private int height;
 
     void Start()
     {
 
-        var= gameObject.GetComponent<MoveCaptain>();
+        moveCaptain= gameObject.GetComponent<MoveCaptain>();
         domain = 1;
         height = Screen.height;
 
@@ -47,20 +47,20 @@ public class SplitScreen : MonoBehaviour
 
 
             // A touch exactly at the middle height matches neither branch and triggers no move.
-            if (storedPos.y > var.ScreenMiddleL.y && touchedOnce == false)
+            if (storedPos.y > moveCaptain.ScreenMiddleL.y && touchedOnce == false)
             {
                 up = true;
                 print("UP IS TRUEEEEE");
-                var.Move(up);
+                moveCaptain.Move(up);
                 movedOncse = true;
             }
 
-            if (storedPos.y < var.ScreenMiddleL.y && touchedOnce == false)
+            if (storedPos.y < moveCaptain.ScreenMiddleL.y && touchedOnce == false)
             {
 
               print("up is falseeeeeeee");
                 up = false;
-                var.Move(up);
+                moveCaptain.Move(up);
                 movedOncse = true;
             }
 

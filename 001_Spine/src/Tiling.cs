@@ -35,7 +35,7 @@ public class Tiling : MonoBehaviour
     //new buddy 
     private Transform newBuddy;
     private Transform currentBuddy;
-    private Transform nextBudyy;
+    private Transform nextBuddy;
     private Vector3 newPosition;
     private float screenWidthInPoints;
 
@@ -98,11 +98,11 @@ public class Tiling : MonoBehaviour
         {
             //calculate camera extend
 
-            float cameraHalfWidht = cam.orthographicSize * Screen.width / Screen.height;
+            float cameraHalfWidth = cam.orthographicSize * Screen.width / Screen.height;
             // With a half-width of 8.89 (size 5 at 16:9), a tile at x = 0 spawns its right copy
             // once the camera reaches 35.5 - 8.89 - offsetX.
-            float edgeVisiblePositionRight = (myTransform.position.x + spriteWidth / 2) - cameraHalfWidht;
-            float edgeVisiblePositionLeft = (myTransform.position.x - spriteWidth / 2) + cameraHalfWidht;
+            float edgeVisiblePositionRight = (myTransform.position.x + spriteWidth / 2) - cameraHalfWidth;
+            float edgeVisiblePositionLeft = (myTransform.position.x - spriteWidth / 2) + cameraHalfWidth;
 
             // hasARightBuddy ensures each tile spawns its right copy only once.
             if (cam.transform.position.x >= edgeVisiblePositionRight - offsetX && !hasARightBuddy)
@@ -132,11 +132,11 @@ public class Tiling : MonoBehaviour
             newBuddy.name = myTransform.gameObject.name;
             Debug.LogWarning("NEWWWWWWWW BUDDIEEEEEEEE");
 
-           nextBudyy = newBuddy;
+           nextBuddy = newBuddy;
            backgroundList.Add(currentBuddy);
 
-        backgroundList.Add(nextBudyy);
-        currentBuddy = nextBudyy;
+        backgroundList.Add(nextBuddy);
+        currentBuddy = nextBuddy;
 
         // Each copy is mirrored relative to its source, so with reverseScale tiles alternate
         // orientation.

@@ -192,7 +192,7 @@ public class ChooseSongManager2 : MonoBehaviour {
 	/// Intro text typed out on the first play of scene 1.
 	/// </summary>
 	string TextToType; // where you store the text that will appear in the typewriter
-    int text_lenght; //how many characters does the text contain
+    int text_length; //how many characters does the text contain
     int typeindex; //the index of the character that the typewriter will write, and will increment for every character
     private bool typing;
 
@@ -506,7 +506,7 @@ public class ChooseSongManager2 : MonoBehaviour {
 				PlayerPrefs.SetInt("Playing_First_Time",1);
 				countDownText.enabled = false;
 				TextToType = "Winter has come.\nHelp our hero migrate to the South.\nFollow the music and lead him in his journey.\nA touch on the left side moves him down,\na touch on the right moves him up.\nYour journey begins!";
-				text_lenght = TextToType.Length;
+				text_length = TextToType.Length;
 				Skip.gameObject.SetActive(true);
 				StartCoroutine(Type());
 
@@ -583,7 +583,7 @@ public class ChooseSongManager2 : MonoBehaviour {
 			} 
 		} else {
             Debug.Log("TYPE THE REST");
-			FirstLevelText.text = currentText + TextToType.Substring (0, text_lenght);
+			FirstLevelText.text = currentText + TextToType.Substring (0, text_length);
             audioSource2.PlayOneShot(bell);
             Skip.gameObject.SetActive(false);
 			StartCoroutine (StartFirstLevel ());
@@ -2839,8 +2839,8 @@ public class ChooseSongManager2 : MonoBehaviour {
 	{
 		AndroidJavaClass unityPlayer = new AndroidJavaClass("com.unity3d.player.UnityPlayer");
 		AndroidJavaObject currentActivity = unityPlayer.GetStatic<AndroidJavaObject>("currentActivity");
-		AndroidJavaObject fb = new AndroidJavaObject("com.smarts.getfilepath.FileBrowser");
-		fb.CallStatic("OpenFileBrowser", currentActivity);		
+		AndroidJavaObject fileBrowser = new AndroidJavaObject("com.smarts.getfilepath.FileBrowser");
+		fileBrowser.CallStatic("OpenFileBrowser", currentActivity);		
 	}
 
 	public void getAudioPath(string audioPath){
