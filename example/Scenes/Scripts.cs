@@ -1,4 +1,4 @@
-// The host's part: the project's scripts that no scene of the game runs (JOBS P1-P6, RockController),
+// The host's part: the project's scripts that no scene of the game runs,
 // each put on an object with what its fields need (and the main camera), as a scene of its own
 // registered at build index 100 and up.
 using System;
