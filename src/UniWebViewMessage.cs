@@ -12,15 +12,15 @@ public struct UniWebViewMessage
 		{
 			scheme = splitRawMessage[0];
 
-			string p = string.Empty;
+			string pathAndQuery = string.Empty;
 			for (int i = 1; i < splitRawMessage.Length; i++)
 			{
 				if (i > 1) {
-					p += "://";
+					pathAndQuery += "://";
 				}
-				p += splitRawMessage[i];
+				pathAndQuery += splitRawMessage[i];
 			}
-			string[] splitPath = p.Split (new char[] {'?'});
+			string[] splitPath = pathAndQuery.Split (new char[] {'?'});
 		
 			path = splitPath[0].TrimEnd (new char[] {'/'});
 
